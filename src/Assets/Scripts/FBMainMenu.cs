@@ -7,7 +7,6 @@ using System.Security.Cryptography;
 using System.IO;
 using System.Net;
 using System.Threading;
-using UnityEngine.UI;
 using Facebook.MiniJSON;
 using Facebook;
 using Parse;

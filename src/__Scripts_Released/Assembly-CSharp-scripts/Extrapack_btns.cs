@@ -1,5 +1,4 @@
 using UnityEngine;
-using LitJson;
 using Parse;
 
 public class Extrapack_btns : MonoBehaviour {
