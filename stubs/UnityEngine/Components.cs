@@ -15,10 +15,13 @@ namespace UnityEngine
 	}
 
 	public enum TextureFormat { ARGB32, RGB24, RGBA32 }
+	public enum TextureWrapMode { Repeat, Clamp }
 
 	public class Texture2D : Texture
 	{
 		public byte[] data = new byte[0];
+		public TextureWrapMode wrapMode;
+		public void Apply() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		/// <summary>Keeps the bytes; the size is read from a PNG or JPEG header (no decoding: not a renderer).</summary>

@@ -48,6 +48,8 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { all.Add(go); }
 		internal static List<GameObject> Live() { return all.Where(g => !g.destroyed).ToList(); }
+		/// <summary>Every object of the world, active or not (prefab templates left out).</summary>
+		public static List<GameObject> AllObjects() { return Live().Where(g => !g.transform.root.gameObject.asset).ToList(); }
 
 		/// <summary>Runs an action at the start of the next frame (for asynchronous answers of the service stand-ins).</summary>
 		public static void Post(Action a) { posted.Add(a); }
@@ -317,7 +319,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, float> d in destroys.Where(d => d.Value <= Time.time).ToList()) { destroys.Remove(d); DestroyNow(d.Key); }
 			foreach (AsyncOperation op in loads.ToList())
 			{
-				op.progress = Math.Min(0.9f, op.progress + 0.3f);
+				op.progress = Math.Min(0.9f, op.progress + 0.015f);
 				if (op.progress >= 0.9f && op.allowSceneActivation) { loads.Remove(op); LoadScene(op.scene); op.progress = 1f; op.isDone = true; }
 			}
 			Input.EndFrame();

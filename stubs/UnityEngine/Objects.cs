@@ -282,7 +282,11 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return par == null ? localRotation : par.rotation * localRotation; }
-			set { localRotation = par == null ? value : Quaternion.Inverse(par.rotation) * value; }
+			set
+			{
+				if (value.x == 0 && value.y == 0 && value.z == 0 && value.w == 0) value = Quaternion.identity;
+				localRotation = par == null ? value : Quaternion.Inverse(par.rotation) * value;
+			}
 		}
 		public Vector3 position
 		{

@@ -307,7 +307,7 @@ public class FBMainMenu : MonoBehaviour
 		GameManager.gamePaused = true;
 		yield return new WaitForSeconds (f);
 		GameManager.gamePaused = false;
-		if (MironoLevelParserXML.currentLevelVo.showhelp != 0) {
+		if (BalaLevelParserXML.currentLevelVo.showhelp != 0) {
 			WinningConditions win = FindObjectOfType<WinningConditions>();
 			if(win)
 			{
@@ -426,9 +426,9 @@ public class FBMainMenu : MonoBehaviour
 		getDynamicGameURL ();
 		string BuiltMessage = string.Empty;
 		if (!LController.ChallengeMode) {
-			BuiltMessage = "Yes! I earned 3 stars in Level" + MironoLevelParserXML.currentLevel + " in Pastry Mania, Play for free and see how you measure up!";
+			BuiltMessage = "Yes! I earned 3 stars in Level" + BalaLevelParserXML.currentLevel + " in Pastry Mania, Play for free and see how you measure up!";
 		} else {
-			BuiltMessage = "Yes! I earned 3 stars in Level " + (MironoLevelParserXML.currentLevel - 999) + " in Pastry Mania, Play for free and see how you measure up!";
+			BuiltMessage = "Yes! I earned 3 stars in Level " + (BalaLevelParserXML.currentLevel - 999) + " in Pastry Mania, Play for free and see how you measure up!";
 		}
 		FB.Feed (
 			FB.UserId,
@@ -481,7 +481,7 @@ public class FBMainMenu : MonoBehaviour
 	public void ShareOnBeat ()
 	{
 		getDynamicGameURL ();
-		string BuiltMessage = "I beat " + SliderControlHorizontal.beatedPersonName + "'s high score on Level " + MironoLevelParserXML.currentLevel + " in Pastry Mania! Come claim the top spot for yourself!";
+		string BuiltMessage = "I beat " + SliderControlHorizontal.beatedPersonName + "'s high score on Level " + BalaLevelParserXML.currentLevel + " in Pastry Mania! Come claim the top spot for yourself!";
 		FB.Feed (
 			SliderControlHorizontal.beatedPersonFbId,
 			GAME_URL,

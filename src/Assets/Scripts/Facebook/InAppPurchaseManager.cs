@@ -101,7 +101,7 @@ public class InAppPurchaseManager : MonoBehaviour {
 
         if (GameConfigs2015.myPurchases != null)
         {
-            GameConfigs2015.myPurchases.Increment("L" + MironoLevelParserXML.currentLevel);
+            GameConfigs2015.myPurchases.Increment("L" + BalaLevelParserXML.currentLevel);
             GameConfigs2015.myPurchases.Increment("PTotal");
 
             GameConfigs2015.myPurchases.SaveAsync();

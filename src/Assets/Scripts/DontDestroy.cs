@@ -1,0 +1,10 @@
+using UnityEngine;
+
+// Keeps its object across scene loads.
+public class DontDestroy : MonoBehaviour {
+
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FBFriendLevelSelection : MonoBehaviour
+{
+	public Renderer ProfilePic;
+}

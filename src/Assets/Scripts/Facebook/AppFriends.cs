@@ -1,0 +1,5 @@
+public class AppFriends
+{
+	public string FBUserID;
+	public int CurrentLevel;
+}

@@ -1,0 +1,6 @@
+public class FriendsDetails
+{
+	public string ID;
+	public string FirstName;
+	public string ImageURL;
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Parse;
+
+// Signs the player up on Parse at start (before any script reads ParseUser.CurrentUser) and saves the player's data and analytics.
+public class InitializeParseUser : MonoBehaviour {
+
+	public static InitializeParseUser mee;
+
+	void Awake()
+	{
+		if (mee) { Destroy(gameObject); return; }
+		mee = this;
+		DontDestroyOnLoad(gameObject);
+		if (ParseUser.CurrentUser == null)
+		{
+			ParseUser user = new ParseUser();
+			user.Username = System.Guid.NewGuid().ToString("N");
+			user.Password = user.Username;
+			user.SignUpAsync();
+		}
+	}
+
+	public void saveUserDataToParse(string key, object value)
+	{
+		ParseUser.CurrentUser[key] = value;
+		ParseUser.CurrentUser.SaveAsync();
+	}
+
+	public void saveReferrer(string referrer)
+	{
+		saveUserDataToParse("referrer", referrer);
+		storeAnlyticsData("ref_" + referrer);
+	}
+
+	// links the Facebook id to the Parse user, then saves the player's Facebook name
+	public IEnumerator LinkFacebookUser()
+	{
+		ParseUser.CurrentUser["fbid"] = FB.UserId;
+		ParseUser.CurrentUser["levelsUnlocked"] = PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr);
+		Task save = ParseUser.CurrentUser.SaveAsync();
+		while (!save.IsCompleted) yield return null;
+		Debug.Log("Parse user linked to Facebook " + FB.UserId + (save.IsFaulted ? " failed" : ""));
+		FBMainMenu.FindNameAndSetToParse(FB.UserId);
+	}
+
+	public static void storeAnlyticsData(string etype)
+	{
+		IDictionary<string, string> dimensions = new Dictionary<string, string>{ {"etype", etype} };
+		ParseAnalytics.TrackEventAsync("renlatia", dimensions);
+	}
+}
