@@ -25,6 +25,13 @@ public static partial class Scenes
 		return g;
 	}
 
+	/// <summary>The object of that name under root, active or not (scripts' statics are not set while a scene is built).</summary>
+	public static GameObject Child(GameObject root, string name)
+	{
+		Transform t = root.GetComponentsInChildren<Transform>(true).FirstOrDefault(c => c.name == name);
+		return t == null ? null : t.gameObject;
+	}
+
 	/// <summary>A blank object that any script can read as text, sprite, renderer, collider or animator.</summary>
 	public static GameObject Blank(string name, GameObject parent)
 	{

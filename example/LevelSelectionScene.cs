@@ -7,7 +7,16 @@ public static partial class Scenes
 	static void LevelSelection()
 	{
 		Audio();
-		GameObject map = Obj("LevelSelection", null, typeof(LevelSelection));
-		Placeholders(map);
+		GameObject root = MapScene();
+		CoinPages(root);
+		FacebookMap(root);
+		ExitAndEffectsMap(root);
+		Placeholders(root);
+	}
+
+	/// <summary>The map, its tiles, the target board, settings and more-games pages (jobs 2, 3, 7).</summary>
+	static GameObject MapScene()
+	{
+		return Obj("LevelSelection", null, typeof(LevelSelection));
 	}
 }

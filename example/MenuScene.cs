@@ -27,6 +27,8 @@ public static partial class Scenes
 		m.Gsignout = Button("G_signout", m.GplusParent);
 		m.Ach = Button("ACH BT", menu);
 		m.LB = Button("Leader Button", menu);
+		FacebookMenu(menu);
+		ExitAndEffectsMenu(menu);
 		Placeholders(menu);
 	}
 
@@ -44,37 +46,6 @@ public static partial class Scenes
 		Obj("PlusButtons", null, typeof(PlusButtonsAPIExample));
 		Blank("FadeImage", null).AddComponent<FadeImage>();
 		FacebookObjects(ExitPageObjects());
-	}
-
-	static ExitPage ExitPageObjects()
-	{
-		GameObject exit = Obj("ExitPage", null, typeof(ExitPage));
-		ExitPage e = exit.GetComponent<ExitPage>();
-		e.newExitBG = Blank("newExitBG", exit);
-		Button("ExtiYes", e.newExitBG);
-		Button("ExitNo", e.newExitBG);
-		e.FeedBackBtn = Button("FeedBack", e.newExitBG);
-		Button("FeedBackDirect", e.newExitBG);
-		e.ExitImg = Blank("ExitImg", e.newExitBG);
-		e.FriendListPopup = Blank("FriendListPopup", exit);
-		e.Close = Button("Close", e.FriendListPopup, typeof(ClosePopup));
-		e.InviteBtn = Button("Exit_Invite", e.FriendListPopup);
-		e.InvitHint = Blank("InvitHint", e.FriendListPopup);
-		Button("InviteClose", e.FriendListPopup);
-		e.Send = Button("Send", e.FriendListPopup, typeof(AskLives));
-		Placeholders(exit);
-		return e;
-	}
-
-	static void FacebookObjects(ExitPage exit)
-	{
-		GameObject fb = Obj("FBMainMenu", null, typeof(FBMainMenu));
-		FBMainMenu f = fb.GetComponent<FBMainMenu>();
-		f.FriendPrefab = EngineHost.NewPrefab("FriendRow");
-		f.FriendRequestPrefab = EngineHost.NewPrefab("RequestRow");
-		f.RequestListPopupPrefab = EngineHost.NewPrefab("RequestsListPopup");
-		f.FriendsListPopup = exit.FriendListPopup;
-		Placeholders(fb);
 	}
 
 	/// <summary>The game's audio player, one in each scene.</summary>

@@ -7,7 +7,7 @@ public static partial class Scenes
 	/// <summary>Starts the game as the player does: the saved game, the stand-ins' world, the scenes, then the Menu.</summary>
 	public static void Start(string prefs, string world)
 	{
-		PlayerPrefs.Use(prefs);
+		if (prefs != null) PlayerPrefs.Use(prefs);
 		if (world != null) StandInWorld.Load(world); else StandInWorld.FromJson("{}");
 		EngineHost.RegisterScene("Menu", Menu);
 		EngineHost.RegisterScene("LevelSelection", LevelSelection);
