@@ -41,7 +41,7 @@ public static partial class Scenes
 		GameObject configs = Obj("gameConfigs", null, typeof(gameConfigs));
 		configs.GetComponent<gameConfigs>().asyncLoader = Blank("asyncLoader", configs);
 		Obj("GameConfigs2015", null, typeof(GameConfigs2015));
-		Obj("InAppPurchaseManager", null, typeof(InAppPurchaseManager));
+		Obj("InAppPurchaseManager", null, typeof(InAppPurchaseManager), typeof(DontDestroy));
 		Obj("parseScoreLoaderScript", null, typeof(parseScoreLoaderScript));
 		Obj("PlusButtons", null, typeof(PlusButtonsAPIExample));
 		Blank("FadeImage", null).AddComponent<FadeImage>();
@@ -54,5 +54,7 @@ public static partial class Scenes
 		GameObject audio = Obj("RPlayer", null, typeof(RPlayer));
 		Sizes["RPlayer.Clips"] = 9;
 		Placeholders(audio);
+		RPlayer r = audio.GetComponent<RPlayer>();
+		r.BgSource.clip = r.Clips[0];
 	}
 }

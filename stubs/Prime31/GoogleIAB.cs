@@ -27,6 +27,12 @@ public class GoogleIABManager
 	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
 
+	internal static void RemoveListeners ()	// a new world: the old game's listeners go
+	{
+		billingSupportedEvent = null; billingNotSupportedEvent = null; purchaseSucceededEvent = null; purchaseFailedEvent = null;
+		queryInventorySucceededEvent = null; queryInventoryFailedEvent = null; consumePurchaseSucceededEvent = null; consumePurchaseFailedEvent = null;
+	}
+
 	internal static void BillingSupported (string error)
 	{
 		EngineHost.Post (() => {
@@ -52,6 +58,7 @@ public class GoogleIAB
 	{
 		catalogue = products;
 		owned.Clear ();
+		GoogleIABManager.RemoveListeners ();
 	}
 
 	public static void init (string publicKey)

@@ -22,6 +22,13 @@ namespace Prime31
 		static readonly List<string> unlockedAchievements = new List<string> ();
 		static readonly Dictionary<string, long> leaderboardScores = new Dictionary<string, long> ();	// best score per leaderboard
 
+		internal static void Reset ()	// a new world: signed out, nothing unlocked or submitted
+		{
+			playerId = null;
+			unlockedAchievements.Clear ();
+			leaderboardScores.Clear ();
+		}
+
 		public static bool isSignedIn ()
 		{
 			return playerId != null;

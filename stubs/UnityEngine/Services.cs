@@ -107,7 +107,7 @@ namespace UnityEngine
 		public static string loadedLevelName = "";
 		public static int loadedLevel = -1;
 		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static NetworkReachability internetReachability = NetworkReachability.NotReachable;	// this machine has no internet
 		public static string persistentDataPath = Path.GetTempPath();
 		public static bool isEditor { get { return false; } }
 		public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.LoadAsync(name); }

@@ -8,6 +8,7 @@
 //   "parse": { "users": [ {"objectId":"u1","username":"ben","fbid":"1002","myname":"Ben Cole","levelsUnlocked":12,"level3":900} ] } }
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 
 public class StandInWorld
@@ -23,9 +24,15 @@ public class StandInWorld
 		ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true
 	};
 
+	// Facebook pictures given as paths relative to the world file become file URLs (WWW fetches them).
 	public static StandInWorld Load (string path)
 	{
-		return FromJson (File.ReadAllText (path));
+		StandInWorld w = FromJson (File.ReadAllText (path));
+		string dir = Path.GetDirectoryName (Path.GetFullPath (path));
+		foreach (FacebookPerson p in new List<FacebookPerson> (w.Facebook.Friends) { w.Facebook.Me }.Concat (w.Facebook.InvitableFriends))
+			if (p != null && !string.IsNullOrEmpty (p.Picture) && !p.Picture.Contains (":"))
+				p.Picture = new System.Uri (Path.Combine (dir, p.Picture)).AbsoluteUri;
+		return w;
 	}
 
 	// Parses a world and hands its sections to the stand-ins (each starts afresh: signed out, nothing bought).
@@ -38,6 +45,7 @@ public class StandInWorld
 		Current = w;
 		FB.UseGraph (w.Facebook);
 		GoogleIAB.UseCatalogue (w.Store.Products);
+		Prime31.PlayGameServices.Reset ();
 		global::Parse.ParseUser.UseUsers (w.Parse.Users);
 		UnityEngine.Debug.Log ("World: Facebook player " + (w.Facebook.Me != null ? w.Facebook.Me.Name : "none") + ", " + w.Facebook.Friends.Count + " friends, "
 			+ w.Store.Products.Count + " store products, " + w.Parse.Users.Count + " Parse users");

@@ -247,6 +247,7 @@ public class FBMainMenu : MonoBehaviour
 		SendRequestIds = new List<string> ();
 		AcceptRequestIds = new List<string> ();
 		RemovedRequestIDS = new List<string> ();
+		IsInstantiatedFriendsListPopup = false;	// the friend lists above are empty again: to be loaded on login
 	}
 	public static int indexPlayingFriends = 0;
 	static WebClient webClient = new WebClient ();
@@ -426,7 +427,7 @@ public class FBMainMenu : MonoBehaviour
 		getDynamicGameURL ();
 		string BuiltMessage = string.Empty;
 		if (!LController.ChallengeMode) {
-			BuiltMessage = "Yes! I earned 3 stars in Level" + BalaLevelParserXML.currentLevel + " in Pastry Mania, Play for free and see how you measure up!";
+			BuiltMessage = "Yes! I earned 3 stars in Level " + BalaLevelParserXML.currentLevel + " in Pastry Mania, Play for free and see how you measure up!";
 		} else {
 			BuiltMessage = "Yes! I earned 3 stars in Level " + (BalaLevelParserXML.currentLevel - 999) + " in Pastry Mania, Play for free and see how you measure up!";
 		}
@@ -500,6 +501,7 @@ public class FBMainMenu : MonoBehaviour
 
 	public void InviteShare ()
 	{
+		if (!ParseUser.CurrentUser.ContainsKey ("myname")) { Invoke ("InviteShare", 1); return; }	// the name is saved just after the first login
 		getDynamicGameURL ();
 		string BuiltMessage = ParseUser.CurrentUser ["myname"].ToString () + " invited you to play Pastry Mania";
 		FB.Feed (
@@ -878,8 +880,7 @@ public class FBMainMenu : MonoBehaviour
 			}
 		} else {
 			OpenPopupOnLoggedIn = false;
-			InvitionIds.Clear ();
-			AskLifeIds.Clear ();
+			SelectDeselectFriends (true);
 			ExitPage.Obj.ShowBGAskLives ();
 			
 			for (int i = 0; i < invitationsBackup.Count; i++) {

@@ -48,6 +48,8 @@ public class InitializeParseUser : MonoBehaviour {
 
 	public static void storeAnlyticsData(string etype)
 	{
+		ParseUser.CurrentUser.Increment(etype);
+		ParseUser.CurrentUser.SaveAsync();
 		IDictionary<string, string> dimensions = new Dictionary<string, string>{ {"etype", etype} };
 		ParseAnalytics.TrackEventAsync("renlatia", dimensions);
 	}

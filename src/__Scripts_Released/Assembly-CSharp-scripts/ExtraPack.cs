@@ -30,6 +30,7 @@ public class ExtraPack : MonoBehaviour {
 		}
 
 		updatePowerpackText ();
+		colorbomb ();
 	}
 
 	void Awake()

@@ -25,8 +25,9 @@ public class Extrapack_btns : MonoBehaviour {
 			if(ExtraPack.powerPacks[1]>=5)
 			{
 				ExtraPack.powerPacks[1] = 5;
-				ListenerClass.sendEventTypeOf(M3MEvents.POWERUP_BUY_STATUS,StoreManager.MAGICBALL);
 			}
+			ListenerClass.sendEventTypeOf(M3MEvents.POWERUP_BUY_STATUS,StoreManager.MAGICBALL);
+			StoreManager.saveBoosterArray(ExtraPack.powerPacks);
 		}
 		gameConfigs.AddColorCakes = 0;
 	}

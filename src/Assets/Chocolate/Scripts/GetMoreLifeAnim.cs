@@ -18,7 +18,7 @@ public class GetMoreLifeAnim : MonoBehaviour {
 		for (int i = 0; i < Buttons.Length; i++)
 		{
 			Buttons[i].transform.localScale = Vector3.zero;
-			iTween.ScaleTo(Buttons[i], iTween.Hash("x", 1, "y", 1, "time", 0.4f, "delay", 0.3f + 0.1f * i, "easetype", "easeOutBack", "islocal", true));
+			iTween.ScaleTo(Buttons[i], iTween.Hash("x", 1, "y", 1, "z", 1, "time", 0.4f, "delay", 0.3f + 0.1f * i, "easetype", "easeOutBack", "islocal", true));
 		}
 	}
 }

@@ -32,6 +32,7 @@ public class ClosePopup : MonoBehaviour
 
 	void ShowPopup ()
 	{
+		FBMainMenu.ActiveRequestsList = 0;	// the popup opens on its first tab
 		iTween.MoveTo (FBMainMenu.Instance.RequestPopup, iTween.Hash ("y", 0, "time", 0.5f, "islocal", true));
 	}
 

@@ -49,6 +49,7 @@ public class FBLoginButton : MonoBehaviour
 		if (!FB.IsLoggedIn) {
 			if (IsShare) {
 				FBMainMenu.IsShareOnLoggedIn = true;
+				Obj = this;	// FBMainMenu shares by this button's kind once logged in
 			}
 			
 			if (IsAskForLives) {

@@ -31,6 +31,11 @@ public class SpinWheelAnim : MonoBehaviour
 								iTween.FadeTo(SpinBtn, iTween.Hash("alpha", 0, "time", 1, "delay", 0.2f, "easetype", "easeOutBack", "islocal", true));
 								iTween.FadeTo(CloseBtn, iTween.Hash("alpha", 0, "time", 1, "delay", 0.25f, "easetype", "easeOutBack", "islocal", true));
 				}
+				// the first spin of the wheel (Spinit, the spin button, sends it to this page)
+				void NewAcheivement()
+				{
+								Prime31.PlayGameServices.unlockAchievement("CgkIpastry_ach_firstspin", true);
+				}
 				void AfterAnim()
 				{
 								TargetBoard.obj.HideBlackImage();

@@ -48,7 +48,7 @@ public class Spinit : MonoBehaviour
 
 								spinAngle = 0;
 								betIncrement = 5;
-								PlayerPrefs.GetInt ("SpinCount", spincount);
+								spincount = PlayerPrefs.GetInt ("SpinCount", spincount);
 								speed = 0.005f + Random.Range (4.0f, 8.0f);
 								SpinWheel.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
 								if (PlayerPrefs.GetInt("SpinCount",spincount) <= 0)

@@ -30,6 +30,8 @@ public class GameConfigs2015 : MonoBehaviour {
 
 		XmlNodeList games = doc.SelectNodes("gameconfigs/moregames/game");
 		allMoregamesImgData = new string[games.Count];
+		MoreFunGamesImg.Clear();
+		MoreFunGamesUrl.Clear();
 		for (int i = 0; i < games.Count; i++)
 		{
 			allMoregamesImgData[i] = games[i].Attributes["img"].Value;

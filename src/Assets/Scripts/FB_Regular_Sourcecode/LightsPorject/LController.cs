@@ -22,6 +22,7 @@ public class LController : MonoBehaviour {
 		map = FindObjectOfType<LevelSelection> ();
 		isEnabled = true;
 		lcpause = false;
+		ChallengeMode = false;	// back on the map: a challenge starts from its page
 		WinningConditions.Maxlevelplayed = false;
 		if (PlayerPrefs.GetInt (StoreManager.levelsUnlockedStr) < 1) {
 			PlayerPrefs.SetInt (StoreManager.levelsUnlockedStr, 1);

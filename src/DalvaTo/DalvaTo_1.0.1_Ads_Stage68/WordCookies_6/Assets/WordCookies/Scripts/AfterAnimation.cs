@@ -19,7 +19,7 @@ public class AfterAnimation : MonoBehaviour {
 		played += Time.deltaTime;
 		if (played < animLength) return;
 		played = 0;
-		num = (num == 1) ? 2 : 1;
+		num = (anim == PetAnimation.obj.Pet_One) ? 2 : 1;
 		PetAnimation.obj.HidePet();
 	}
 }

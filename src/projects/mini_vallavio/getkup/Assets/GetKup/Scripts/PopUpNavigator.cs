@@ -108,6 +108,16 @@ public class PopUpNavigator : MonoBehaviour {
 		ShowPop(LevelFailPage);
 	}
 
+	public void showNoMovesPop()
+	{
+		ShowPop(NoMovesPop);
+	}
+
+	public void showNoTimePop()
+	{
+		ShowPop(NoTimePop);
+	}
+
 	public void hideNoMovesPop()
 	{
 		prevPopup = NoMovesPop;

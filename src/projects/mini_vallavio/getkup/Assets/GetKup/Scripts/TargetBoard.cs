@@ -1,5 +1,4 @@
 using UnityEngine;
-using Parse;
 
 /*
  *      TargetBoard shows the level's target before playing (opened by a click on a level tile)
@@ -27,6 +26,8 @@ public class TargetBoard : MonoBehaviour {
 	void Awake ()
 	{
 		obj = this;
+		IsHelpShowing = false;
+		LevelIconClicked = false;
 		LevelNo = BalaLevelParserXML.currentLevel;
 	}
 
@@ -35,6 +36,7 @@ public class TargetBoard : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("FBLoginForFirstTime", 0) == 1) {
 			FreeCoinsImage.SetActive (false);
 		}
+		DIscountShowing = Discount.activeSelf;
 		(PlayerPrefs.GetInt ("FreeGameDownloaded") == 0 ? FreeLiveClaim : FreeLiveDownLoad).transform.localScale = Vector3.zero;
 		if (PlayerPrefs.GetInt ("FreeLivesClaimed") == 1) {
 			FreeLivesPage.SetActive (false);	// the free lives are given once
@@ -151,12 +153,10 @@ public class TargetBoard : MonoBehaviour {
 	public void Notific_On ()
 	{
 		SetToggle (NotificBts, "Notific", 1);
-		ParseUser.CurrentUser ["pnid"] = PushNotificator.PushTag;
 	}
 
 	public void Notific_Off ()
 	{
 		SetToggle (NotificBts, "Notific", 0);
-		ParseUser.CurrentUser ["pnid"] = "off";
 	}
 }

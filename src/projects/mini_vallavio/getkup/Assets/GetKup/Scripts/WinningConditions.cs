@@ -3,7 +3,7 @@ using UnityEngine;
 /*
  *      WinningConditions ends the level when its moves or time (timebase seconds) run out:
  *      won (level complete page, next level unlocked) when the board's score reached
- *      the level's target, else failed (level fail page)
+ *      the level's target, else out of moves (or time): keep playing, skip or end (level fail page)
  */
 
 public class WinningConditions : MonoBehaviour {
@@ -20,6 +20,7 @@ public class WinningConditions : MonoBehaviour {
 		obj = this;
 		Maxlevelplayed = false;
 		isGameOver = false;
+		GameManager.gamePaused = false;
 	}
 
 	void Start ()
@@ -53,7 +54,10 @@ public class WinningConditions : MonoBehaviour {
 		level.score = (int)JMFUtils.gm.score;
 		Debug.Log ("Level " + BalaLevelParserXML.currentLevel + " over: score " + level.score + ", target " + level.targetScore);
 		if (level.score < level.targetScore) {
-			PopUpNavigator.obj.ShowLevelFail ();
+			if (level.timebase > 0)
+				PopUpNavigator.obj.showNoTimePop ();
+			else
+				PopUpNavigator.obj.showNoMovesPop ();
 			return;
 		}
 		level.starsGained = bar.StarCount;
