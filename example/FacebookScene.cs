@@ -93,8 +93,6 @@ public static partial class Scenes
 		return l;
 	}
 
-	static void FacebookMenu(GameObject root) { }
-
 	/// <summary>The map's login button (hides once logged in), ask for lives, and the requests (message) button.</summary>
 	static void FacebookMap(GameObject root)
 	{

@@ -45,29 +45,22 @@ public static partial class Scenes
 		return skins;
 	}
 
-	static GameObject Popup(string name, GameObject parent, params string[] buttons)
-	{
-		GameObject p = Blank(name, parent);
-		foreach (string b in buttons) Button(b, p);
-		return p;
-	}
-
 	/// <summary>Job 9: the exit buttons, quit board, level-failed page and the out-of-moves/time popups.</summary>
 	static void ExitAndFail(GameObject root)
 	{
 		PopUpNavigator nav = Obj("PopUpNavigator", root, typeof(PopUpNavigator)).GetComponent<PopUpNavigator>();
-		nav.ExitButtons = Popup("ExitButtons", nav.gameObject, "Exit");
+		nav.ExitButtons = Page("ExitButtons", nav.gameObject, true, "Exit");
 		nav.SoundOnBtn = Button("iSound_On", nav.ExitButtons);
 		nav.SoundOffBtn = Button("iSound_Off", nav.ExitButtons);
 		nav.MusicOnBtn = Button("iMusic_On", nav.ExitButtons);
 		nav.MusicOffBtn = Button("iMusic_Off", nav.ExitButtons);
-		nav.LevelFailPage = Popup("LevelFailNew", nav.gameObject, "LF_Replay", "LF_Close");
-		nav.NoMovesPop = Popup("NoMovesPop", nav.gameObject, "keepmoving", "endgame", "SkipMoveLevel");
-		nav.NoTimePop = Popup("NoTimePop", nav.gameObject, "Time_keepmoving", "endgame", "SkipTimeLevel");
-		nav.SkipLevelBoard = Popup("SkipLevelBoard", nav.gameObject, "Skip_Level_No");
-		nav.PurchasePage = Popup("PurchasePage", nav.gameObject, "PUR_Close");
+		nav.LevelFailPage = Page("LevelFailNew", nav.gameObject, true, "LF_Replay", "LF_Close");
+		nav.NoMovesPop = Page("NoMovesPop", nav.gameObject, true, "keepmoving", "endgame", "SkipMoveLevel");
+		nav.NoTimePop = Page("NoTimePop", nav.gameObject, true, "Time_keepmoving", "endgame", "SkipTimeLevel");
+		nav.SkipLevelBoard = Page("SkipLevelBoard", nav.gameObject, true, "Skip_Level_No");
+		nav.PurchasePage = Page("PurchasePage", nav.gameObject, true, "PUR_Close");
 		Blank("ExitArrow", Button("Ingame_Exit", root));
-		Popup("QuitBoard", root, "Quit_Yes", "Quit_No", "HomeBT").AddComponent<QuitBoard>();
+		Page("QuitBoard", root, true, "Quit_Yes", "Quit_No", "HomeBT").AddComponent<QuitBoard>();
 	}
 
 	static readonly string[] BoosterNames = { "loly_pwr", "magic_pwr", "rocketH_pwr", "rocketV_pwr", "chocoplus_pwr", "freeSwitch_pwr", "chocogrid_pwr", "colorchanger_pwr" };
@@ -96,7 +89,7 @@ public static partial class Scenes
 			Set(strip, light[i], Blank("Highlight", b));
 		}
 		pack.colorchangerPwr = pack.specialPacks_btns[7];
-		GameObject box = Popup("BuyConformBox", panel, "Boo_Conf_Yes", "Boo_Conf_No");
+		GameObject box = Page("BuyConformBox", panel, true, "Boo_Conf_Yes", "Boo_Conf_No");
 		strip.buyConformBox = box;
 		strip.availablecoins = Blank("availablecoins", box).GetComponent<TextMesh>();
 		strip.boostername = Blank("boostername", box).GetComponent<TextMesh>();
@@ -104,7 +97,7 @@ public static partial class Scenes
 		strip.Discription = Blank("Discription", box).GetComponent<TextMesh>();
 		foreach (string d in new[] { "disp_bx_loly", "disp_bx_magic", "disp_bx_chacoplus", "disp_bx_freeswitch", "disp_bx_grid" }) Set(strip, d, Blank(d, box));
 		foreach (string a in new[] { "Right_Arrow", "Left_Arrow" }) Button(a, panel, typeof(BosterPannelMove)).GetComponent<BosterPannelMove>().AllBoosterPannel = all;
-		BoosterLockPopup lockPop = Popup("BoosterLockPopup", root, "DiscriptPopupClose").AddComponent<BoosterLockPopup>();
+		BoosterLockPopup lockPop = Page("BoosterLockPopup", root, true, "DiscriptPopupClose").AddComponent<BoosterLockPopup>();
 		Sizes["BoosterLockPopup.BoosterIcons"] = 5;
 		lockPop.BoosterName = Blank("BoosterName", lockPop.gameObject).GetComponent<TextMesh>();
 		lockPop.UnlockTxt = Blank("UnlockTxt", lockPop.gameObject).GetComponent<TextMesh>();

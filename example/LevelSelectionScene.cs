@@ -76,8 +76,7 @@ public static partial class Scenes
 		sp.MgPage = Page("MgPage", root, true);
 		Obj("MoreGamesList", sp.MgPage, typeof(MoreGamesList));
 		NewMoreFun nmf = Obj("NewMoreFun", root, typeof(NewMoreFun)).GetComponent<NewMoreFun>();
-		nmf.New_MoreGames = new GameObject[5];
-		for (int i = 0; i < 5; i++) (nmf.New_MoreGames[i] = Blank("NewMoreGame" + i, nmf.gameObject)).SetActive(false);
+		nmf.New_MoreGames = Hidden("NewMoreGame", 5, nmf.gameObject);
 		Button("More_gm", nmf.gameObject);
 		nmf.OpenPage = Page("MoreFunPage", root, false, "R_btn", "L_btn", "MainGame_btn", "MoreFun_close");
 		MoreFunGames mfg = nmf.OpenPage.AddComponent<MoreFunGames>();

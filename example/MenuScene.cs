@@ -27,7 +27,6 @@ public static partial class Scenes
 		m.Gsignout = Button("G_signout", m.GplusParent);
 		m.Ach = Button("ACH BT", menu);
 		m.LB = Button("Leader Button", menu);
-		FacebookMenu(menu);
 		ExitAndEffectsMenu(menu);
 		Placeholders(menu);
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the Facebook Unity SDK 6 (FB, FBResult, HttpMethod, OGActionType, FacebookDelegate):
 // signs in the player of the world file's social graph, answers Graph calls from that graph as Graph API v2.x JSON text,
-// adds app requests, deletes them, records feed posts; each call prints what it sent. Callbacks come on the next frame.
+// adds app requests, deletes them, answers feed posts with a post id; each call prints what it sent. Callbacks come on the next frame.
 using System;
 using System.Collections.Generic;
 using Facebook;
@@ -10,7 +10,7 @@ using UnityEngine;
 namespace Facebook
 {
 	public enum HttpMethod { GET, POST, DELETE }
-	public enum OGActionType { Send, AskFor, Turn }
+	public enum OGActionType { Send, AskFor }
 	public delegate void FacebookDelegate (FBResult result);
 	public delegate void InitDelegate ();
 	public delegate void HideUnityDelegate (bool isUnityShown);
@@ -89,10 +89,8 @@ public sealed class FB
 			Answer (callback, new FBResult (Json.Serialize (new Dictionary<string, object> { { "cancelled", true } }), "Not logged in"));
 			return;
 		}
-		FacebookPost post = new FacebookPost { Id = UserId + "_" + (++graph.LastId), From = UserId, To = string.IsNullOrEmpty (toId) ? UserId : toId,
-			Link = link, Name = linkName, Caption = linkCaption, Message = linkDescription };
-		graph.Posts.Add (post);
-		Answer (callback, new FBResult (Json.Serialize (new Dictionary<string, object> { { "id", post.Id } })));
+		string postId = UserId + "_" + (++graph.LastId);
+		Answer (callback, new FBResult (Json.Serialize (new Dictionary<string, object> { { "id", postId } })));
 	}
 
 	public static void AppRequest (string message, OGActionType actionType, string objectId, string[] to, string data = "", string title = "", FacebookDelegate callback = null)

@@ -41,10 +41,7 @@ internal static class GraphAnswers
 			return Error ("Unsupported delete request. Object with ID '" + string.Join ("/", seg) + "' does not exist");
 		}
 		if (method == HttpMethod.POST) {
-			if (seg.Count == 2 && seg [1] == "likes") {
-				g.Likes.Add (seg [0]);
-				return Ok (new Dictionary<string, object> { { "success", true } });
-			}
+			if (seg.Count == 2 && seg [1] == "likes") return Ok (new Dictionary<string, object> { { "success", true } });
 			return Error ("Unsupported post request.");
 		}
 		if (seg.Count == 2 && seg [0] == "app" && seg [1] == "scores") return Ok (Scores (g, null));

@@ -43,12 +43,7 @@ namespace Parse
 
 		public void Increment (string key)
 		{
-			Increment (key, 1);
-		}
-
-		public void Increment (string key, long amount)
-		{
-			lock (store) data [key] = (data.ContainsKey (key) ? Convert.ToInt64 (data [key]) : 0) + amount;
+			lock (store) data [key] = (data.ContainsKey (key) ? Convert.ToInt64 (data [key]) : 0) + 1;
 		}
 
 		public Task SaveAsync ()

@@ -1,12 +1,10 @@
 // Stand-in for Unity's built-in components and assets: they hold their data (no rendering, no audio output, no physics).
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
 {
 	public class HideInInspector : Attribute { }
-	public class SerializeField : Attribute { }
 
 	public class Texture : Object
 	{
@@ -35,19 +33,13 @@ namespace UnityEngine
 			return bytes[0] == 0xFF && bytes[1] == 0xD8;
 		}
 		static int BigEndian(byte[] b, int i) { return b[i] << 24 | b[i + 1] << 16 | b[i + 2] << 8 | b[i + 3]; }
-		public byte[] EncodeToPNG() { return data; }
 	}
 
-	public class Sprite : Object
-	{
-		public Texture2D texture;
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, name = texture == null ? "" : texture.name }; }
-	}
+	public class Sprite : Object { }
 
 	public class TextAsset : Object
 	{
 		public string text;
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text ?? ""); } }
 	}
 
 	public class Material : Object
@@ -63,78 +55,42 @@ namespace UnityEngine
 		Material shared = new Material();
 		bool own;
 		public bool enabled = true;
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
 		public Material sharedMaterial { get { return shared; } set { shared = value; own = false; } }
 		public Material material
 		{
 			get { if (!own) { shared = new Material(shared); own = true; } return shared; }
 			set { shared = value; own = true; }
 		}
-		public Material[] materials { get { return new[] { material }; } }
 	}
-
-	public class MeshRenderer : Renderer { }
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
 	}
 
-	public class GUITexture : Behaviour
-	{
-		public Texture texture;
-		public Color color = Color.gray;
-	}
+	public class GUITexture : Behaviour { }
 
-	public class Animator : Behaviour
-	{
-		public float speed = 1f;
-		public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		public string state;
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public void SetTrigger(string name) { parameters[name] = true; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-		public void Play(string stateName) { state = stateName; }
-	}
+	public class Animator : Behaviour { }
 
-	public class Camera : Behaviour
-	{
-		public float orthographicSize = 5f;
-		public float depth;
-		public static Camera main { get { GameObject g = GameObject.FindWithTag("MainCamera"); return g == null ? FindObjectOfType<Camera>() : g.GetComponent<Camera>(); } }
-	}
+	public class Camera : Behaviour { }
 
 	public class Collider : Component { public bool enabled = true; }
-	public class BoxCollider : Collider
-	{
-		public Vector3 size = Vector3.one;
-		public Vector3 center = Vector3.zero;
-	}
+	public class BoxCollider : Collider { }
 
-	public class AudioClip : Object { public float length; }
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, mute, playOnAwake = true;
-		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null && enabled; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { isPlaying = c != null && enabled; }
 	}
 
 	public static class Resources
@@ -150,7 +106,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-		public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
 	}
 }

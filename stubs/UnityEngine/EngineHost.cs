@@ -10,7 +10,6 @@ namespace UnityEngine
 {
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -154,7 +153,6 @@ namespace UnityEngine
 			invokes.Add(new Pending { mb = mb, method = method, at = Time.time + time, repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(p => p.mb == (object)mb && (method == null || p.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Any(p => p.mb == (object)mb && (method == null || p.method == method)); }
 
 		// Coroutines
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)

@@ -13,7 +13,6 @@ namespace UnityEngine
 	{
 		public static float time, deltaTime, unscaledTime, timeScale = 1f;
 		public static int frameCount;
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float unscaledDeltaTime;
 		internal static void Advance(float dt)
 		{
@@ -27,9 +26,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e.Message); }
 	}
 
 	public enum KeyCode { None, Escape, Return, Space, Backspace, Menu }
@@ -38,7 +35,6 @@ namespace UnityEngine
 	{
 		public TouchPhase phase;
 		public Vector2 position, deltaPosition;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -53,8 +49,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int b) { return held[b]; }
 		public static bool GetMouseButtonUp(int b) { return up[b]; }
 		public static bool GetKeyDown(KeyCode k) { return keys.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return keys.Contains(k); }
-		public static bool GetKey(KeyCode k) { return keys.Contains(k); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int i) { return touches[i]; }
@@ -63,9 +57,6 @@ namespace UnityEngine
 		public static void PressKey(KeyCode k) { keys.Add(k); }
 		/// <summary>Host: a finger moved by delta in the next frame.</summary>
 		public static void AddTouch(TouchPhase phase, Vector2 position, Vector2 delta) { touches.Add(new Touch { phase = phase, position = position, deltaPosition = delta }); }
-		/// <summary>Host: the mouse button state for the next frame.</summary>
-		public static void SetMouse(int b, bool isDown, bool isHeld, bool isUp, Vector3 position) { down[b] = isDown; held[b] = isHeld; up[b] = isUp; mousePosition = position; }
-		public static void SetAxis(string name, float value) { axes[name] = value; }
 		internal static void EndFrame() { keys.Clear(); touches.Clear(); axes.Clear(); down = new bool[3]; up = new bool[3]; }
 	}
 
@@ -93,25 +84,20 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); Save(); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 		public static void Save() { if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(values, new JsonSerializerOptions { WriteIndented = true })); }
 		/// <summary>Host: every key with its value, for the `prefs` command.</summary>
 		public static IEnumerable<KeyValuePair<string, string>> All() { return values.OrderBy(p => p.Key).Select(p => new KeyValuePair<string, string>(p.Key, p.Value.Substring(2))); }
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, LinuxPlayer }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
 		public static string loadedLevelName = "";
 		public static int loadedLevel = -1;
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static NetworkReachability internetReachability = NetworkReachability.NotReachable;	// this machine has no internet
 		public static string persistentDataPath = Path.GetTempPath();
-		public static bool isEditor { get { return false; } }
 		public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.LoadAsync(name); }
-		public static void LoadLevel(string name) { EngineHost.LoadScene(name); }
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
 		public static void Quit() { Console.WriteLine("Application.Quit"); EngineHost.QuitRequested = true; }
 	}
@@ -144,7 +130,6 @@ namespace UnityEngine
 		}
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { Texture2D t = new Texture2D(8, 8); t.LoadImage(bytes); t.name = url; return t; } }
-		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
 	}
 
 	/// <summary>Device stand-in for Android's Java classes: each call is printed; a string answer is empty.</summary>
@@ -154,12 +139,8 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; Print("new", args); }
 		protected void Print(string method, object[] args) { Console.WriteLine("Android: " + className + "." + method + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject ? ((AndroidJavaObject)a).className : a)) + ")"); }
 		T Answer<T>(string name) { return typeof(T) == typeof(string) ? (T)(object)"" : typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + name) : default(T); }
-		public void Call(string method, params object[] args) { Print(method, args); }
-		public T Call<T>(string method, params object[] args) { Print(method, args); return Answer<T>(method); }
 		public void CallStatic(string method, params object[] args) { Print(method, args); }
 		public T CallStatic<T>(string method, params object[] args) { Print(method, args); return Answer<T>(method); }
-		public T GetStatic<T>(string field) { Print(field, new object[0]); return Answer<T>(field); }
-		public T Get<T>(string field) { Print(field, new object[0]); return Answer<T>(field); }
 		public void Dispose() { }
 	}
 	public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) : base(className) { } }

@@ -59,8 +59,6 @@ public class FacebookGraph
 	public List<FacebookPerson> Friends = new List<FacebookPerson> ();
 	public List<FacebookPerson> InvitableFriends = new List<FacebookPerson> ();
 	public List<FacebookRequest> Apprequests = new List<FacebookRequest> ();
-	public List<FacebookPost> Posts = new List<FacebookPost> ();		// made by FB.Feed
-	public List<string> Likes = new List<string> ();			// objects liked through "ID/likes" POST
 	public long LastId = 4000000000;						// ids of new requests and posts count up from here
 
 	public FacebookPerson Find (string id)
@@ -80,11 +78,6 @@ public class FacebookPerson
 public class FacebookRequest
 {
 	public string Id, From, To, Message, Data, CreatedTime;
-}
-
-public class FacebookPost
-{
-	public string Id, From, To, Link, Name, Caption, Message;
 }
 
 public class StoreCatalogue
