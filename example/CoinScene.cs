@@ -31,6 +31,7 @@ public static partial class Scenes
 		lives.LivesTxt = Blank("LivesTxt", lives.gameObject).GetComponent<TextMesh>();
 		lives.Buttons = new[] { Blank("VideoBtn", lives.gameObject) };
 		lives.Buttons[0].AddComponent<onMouseDownFun>();
+		Button("LivesClose", lives.gameObject);
 
 		// the spin wheel, off screen until shown
 		SpinWheelAnim wheel = Obj("SpinWheelAnim", root, typeof(SpinWheelAnim)).GetComponent<SpinWheelAnim>();

@@ -44,7 +44,6 @@ public static partial class Scenes
 		m.pointer = Blank("Lspointer", root);
 		FBLoginButton invite = Button("FB_Invite", root, typeof(FBLoginButton)).GetComponent<FBLoginButton>();
 		invite.InviteOnly = invite.ShouldBeActive = true;
-		invite.LoginText = Blank("InviteText", invite.gameObject).GetComponent<TextMesh>();
 		SpinWheelAnim wheel = root.GetComponentsInChildren<SpinWheelAnim>(true).FirstOrDefault();
 		Effects(Obj("SpinwheelEffects", wheel ? wheel.gameObject : root, typeof(EffectInstanceSpinwheel)).GetComponent<EffectInstanceSpinwheel>().Effects, "SpinEffect");
 	}

@@ -102,7 +102,7 @@ public static partial class Scenes
 		msg.GetComponent<FBMessageButton>().CounterTxt = Blank("MsgCount", msg).GetComponent<TextMesh>();
 	}
 
-	/// <summary>The level-complete page's invite and share intents, and the beaten-friend popup.</summary>
+	/// <summary>The level-complete page's invite and share intents, the friends' scores and the beaten-friend popup.</summary>
 	static void FacebookInGame(GameObject root)
 	{
 		LcAnim lc = root.GetComponentsInChildren<LcAnim>(true).FirstOrDefault();
@@ -110,10 +110,23 @@ public static partial class Scenes
 		FBLoginButton invite = LoginButton("InviteFrnd", page, true);
 		invite.IsShare = invite.InviteFbShare = true;
 		GameObject tw = Button("Twitter", page), fm = Button("Messanger", page), wt = Button("Whatsup", page);
+		FriendsScores(root);
 		if (lc == null) return;
 		lc.Invitefrnd = invite.gameObject;
 		lc.tw = tw; lc.Fm = fm; lc.Wt = wt;
 		lc.FBpopup = BeatedPopup(lc.gameObject);
+	}
+
+	/// <summary>The strip of friends' scores on the level (SliderControlHorizontal): its scroll camera and a row template (picture, name, score).</summary>
+	static void FriendsScores(GameObject root)
+	{
+		SliderControlHorizontal strip = Obj("FBScroller", root, typeof(SliderControlHorizontal)).GetComponent<SliderControlHorizontal>();
+		strip.ScrollCamera = Obj("ScrollCamera", strip.gameObject, typeof(Camera)).GetComponent<Camera>();
+		strip.Scroller = Obj("Scroller", strip.gameObject);
+		strip.ScoreRow = EngineHost.NewPrefab("ScoreRow");
+		strip.ScoreRow.AddComponent<FBFriendLevelSelection>().ProfilePic = Obj("RowPic", strip.ScoreRow, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+		Obj("RowName", strip.ScoreRow, typeof(TextMesh));
+		Obj("RowScore", strip.ScoreRow, typeof(TextMesh));
 	}
 
 	/// <summary>LcFBShare's popup (shown by LcAnim.ShowFBpopup): the player and up to three beaten friends, share, close.</summary>

@@ -29,7 +29,7 @@ public static partial class Scenes
 		foreach (string f in new[] { "SoundBts", "MusicBts", "NotificBts", "HintBts" }) Sizes["TargetBoard." + f] = 2;
 		ExitAndFail(root);
 		Boosters(root);
-		if (BalaLevelParserXML.currentLevelVo.showhelp != 0) Tutorial(root);
+		Tutorial(root);
 		return root;
 	}
 
@@ -59,13 +59,14 @@ public static partial class Scenes
 		nav.NoTimePop = Page("NoTimePop", nav.gameObject, true, "Time_keepmoving", "endgame", "SkipTimeLevel");
 		nav.SkipLevelBoard = Page("SkipLevelBoard", nav.gameObject, true, "Skip_Level_No");
 		nav.PurchasePage = Page("PurchasePage", nav.gameObject, true, "PUR_Close");
+		nav.AchUnlock = Page("AchUnlock", nav.gameObject, true, "Close_Ach");
 		Blank("ExitArrow", Button("Ingame_Exit", root));
 		Page("QuitBoard", root, true, "Quit_Yes", "Quit_No", "HomeBT").AddComponent<QuitBoard>();
 	}
 
 	static readonly string[] BoosterNames = { "loly_pwr", "magic_pwr", "rocketH_pwr", "rocketV_pwr", "chocoplus_pwr", "freeSwitch_pwr", "chocogrid_pwr", "colorchanger_pwr" };
 
-	/// <summary>Job 8: the booster strip (counts, locks, highlights), its buy box, lock popup and arrows.</summary>
+	/// <summary>Job 8: the booster strip (counts, locks, highlights, Plus), its buy box and panel, lock popup and arrows.</summary>
 	static void Boosters(GameObject root)
 	{
 		GameObject panel = Obj("BoosterPanel", root, typeof(BoosterPanel), typeof(BoosterStrip), typeof(ExtraPack));
@@ -87,8 +88,16 @@ public static partial class Scenes
 			Set(strip, "icon" + (i + 1) + "_no_text", count);
 			Set(strip, "icon" + (i + 1) + "_bg_disabled", Blank("Disabled", b));
 			Set(strip, light[i], Blank("Highlight", b));
+			Button("Plus", b);
 		}
 		pack.colorchangerPwr = pack.specialPacks_btns[7];
+		BoosterPanel bp = panel.GetComponent<BoosterPanel>();
+		bp.Panel = Page("Panel", panel, true, "BPClose");
+		bp.SelectBooster = Page("SelectBooster", bp.Panel, true, "BOOSTER_BUY", "SPClose");
+		bp.BoosterName = Blank("SB_Name", bp.SelectBooster).GetComponent<TextMesh>();
+		bp.BoosterCost = Blank("SB_Cost", bp.SelectBooster).GetComponent<TextMesh>();
+		bp.BoosterCount = Blank("SB_Count", bp.SelectBooster).GetComponent<TextMesh>();
+		bp.AvailableCoins = Blank("SB_Coins", bp.SelectBooster).GetComponent<TextMesh>();
 		GameObject box = Page("BuyConformBox", panel, true, "Boo_Conf_Yes", "Boo_Conf_No");
 		strip.buyConformBox = box;
 		strip.availablecoins = Blank("availablecoins", box).GetComponent<TextMesh>();
@@ -105,7 +114,7 @@ public static partial class Scenes
 
 	static void Set(object o, string field, object v) { o.GetType().GetField(field).SetValue(o, v); }
 
-	/// <summary>Job 10: the new-user tutorial's messages, arrow, frame and ok button (levels whose data has showhelp).</summary>
+	/// <summary>Job 10: the new-user tutorial's messages, arrow, frame and ok button (the game keeps them off on levels without showhelp).</summary>
 	static void Tutorial(GameObject root)
 	{
 		NewUserHelp help = Obj("NewUserHelp", root, typeof(NewUserHelp)).GetComponent<NewUserHelp>();

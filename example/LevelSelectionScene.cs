@@ -12,6 +12,7 @@ public static partial class Scenes
 		FacebookMap(root);
 		ExitAndEffectsMap(root);
 		Placeholders(root);
+		Child(root, "FB_Invite").GetComponent<FBLoginButton>().LoginText = null;	// the invite-only button has no login text
 	}
 
 	/// <summary>The map, its tiles, the target board, settings and more-games pages (jobs 2, 3, 7).</summary>
@@ -73,7 +74,7 @@ public static partial class Scenes
 
 		// more games: the list page, and the promoted games carousel opened from the rotating icon
 		Button("Moregames", root);
-		sp.MgPage = Page("MgPage", root, true);
+		sp.MgPage = Page("MgPage", root, true, "MoreFun_close");
 		Obj("MoreGamesList", sp.MgPage, typeof(MoreGamesList));
 		NewMoreFun nmf = Obj("NewMoreFun", root, typeof(NewMoreFun)).GetComponent<NewMoreFun>();
 		nmf.New_MoreGames = Hidden("NewMoreGame", 5, nmf.gameObject);

@@ -94,6 +94,10 @@ public class CoinTests
 		Game.Run("wait 18");
 		Assert.True(video.enabled);
 		Assert.Contains("text: \"3\" -> \"4\"", Game.Run("click Buttonlives"));
+		string close = Game.Run("click LivesClose");
+		Assert.Contains("hidden Map/GetMoreLifes", close);
+		Assert.Contains("hidden TargetBoard/BlackImage", close);
+		Assert.Contains("shown TargetBoard/Target", Game.Run("click 1"));
 	}
 
 	[Fact]

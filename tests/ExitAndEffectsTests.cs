@@ -34,6 +34,8 @@ public class ExitAndEffectsTests
 		string lc = Game.Run("play 12000", "wait 10");
 		Assert.Contains("submitScore CgkIpastrymania_total 12000", lc);
 		Assert.Contains("unlockAchievement CgkIpastry_ach_10k", lc);
+		Assert.Contains("shown PopUpNavigator/AchUnlock", Game.Run("click LC_Next", "wait 1"));
+		Assert.Contains("scene: LevelSelection", Game.Run("click Close_Ach", "wait 3"));
 	}
 
 	[Fact]

@@ -57,6 +57,7 @@ public class FacebookTests
 		Assert.Contains("totalcoins text: \"0\" -> \"100\"", login);
 		Assert.Contains("hidden Map/FreeCoinsImage", login);
 		Assert.Contains("hidden Map/FBConnect", login);	// a plain login button goes once logged in
+		Assert.DoesNotContain("FB_Invite/", login);	// the invite-only button keeps its own label
 		Assert.Equal("Get Lives", Game.Text("FBAskLivesText"));
 		Assert.Equal("2", Game.Text("MsgCount"));
 		Assert.Equal("Anna", GameStateManager.Username);
@@ -133,6 +134,7 @@ public class FacebookTests
 	{
 		ToMap(true);
 		Win(3, 2000);
+		Assert.Equal(new[] { "1. Anna", "2000", "2. Benjamin", "1500", "3. Dora", "300" }, Game.Find("Scroller").GetComponentsInChildren<TextMesh>().Select(t => t.text));
 		string pop = Game.Run("click LC_Close", "wait 2");
 		Assert.Contains("devuser error while idiot push", pop);	// the push server is not here
 		Assert.Equal(new[] { "Anna", "2000", "Benjamin", "1500", "Dora", "300" }, new[] { "MyName", "MyScore", "FriendName1", "FriendScore1", "FriendName2", "FriendScore2" }.Select(Game.Text));
@@ -143,10 +145,13 @@ public class FacebookTests
 		Game.Run("click FBpopup_close", "wait 3");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Win(4, 3000);
+		Assert.True(Game.Find("Scroller"));
 		Assert.Contains("message=Yes! I earned 3 stars in Level 4 in Pastry Mania", Game.Run("click FBButton", "wait 1"));
 		string intents = Game.Run("click Twitter", "click Messanger", "click Whatsup");
 		foreach (string s in new[] { "shareTwitter(", "shareFBMessenger(", "WhatsAppShare(" }) Assert.Contains("webViewClass." + s + "Pastry Mania - Yummy", intents);
-		Assert.Contains("message=Hey there folks! Here's a fun fact from PASTRY MANIA! \nThe 9th of December", Game.Run("click LC_Next", "wait 2", "click Fact_share", "wait 1"));
+		string next = Game.Run("click LC_Next", "wait 2");
+		Assert.Contains("hidden FBScroller/Scroller", next);
+		Assert.Contains("message=Hey there folks! Here's a fun fact from PASTRY MANIA! \nThe 9th of December", Game.Run("click Fact_share", "wait 1"));
 	}
 
 	[Fact]

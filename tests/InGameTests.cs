@@ -35,6 +35,12 @@ public class InGameTests
 		Assert.Equal(60, Coins());
 		Assert.Equal("2,3,0,0,0,0,0,0", PlayerPrefs.GetString("powerPacks"));
 		Assert.False(GameManager.gamePaused);
+		Game.Run("click InGame/BoosterPanel/AllBoosterPannel/rocketH_pwr/Plus");	// the panel knows all eight boosters
+		Assert.Equal(new[] { "Horizontal Power", "Cost :30", "0" }, new[] { "SB_Name", "SB_Cost", "SB_Count" }.Select(Game.Text));
+		Assert.Contains("rocketH_pwr/Count text: \"+\" -> \"3\"", Game.Run("click BOOSTER_BUY"));
+		Assert.Equal(30, Coins());
+		Assert.Contains("hidden BoosterPanel/Panel", Game.Run("click BPClose", "wait 1"));
+		Assert.False(GameManager.gamePaused);
 		Game.Run("click Right_Arrow");
 		Assert.Equal(-17.4f, Game.Find("AllBoosterPannel").transform.localPosition.x, 2);
 		Game.Run("click Left_Arrow");
@@ -165,6 +171,8 @@ public class InGameTests
 		Level(9, "LevelsUnlocked", 13);
 		Assert.Null(Game.Find("okBtn"));
 		Assert.False(TargetBoard.IsHelpShowing);
+		Assert.Contains("shown PopUpNavigator/ExitButtons", Game.Run("click Ingame_Exit"));
+		Game.Run("click Ingame_Exit");
 		Game.Run("wait 2");
 		Assert.True(WinningConditions.obj.timePlayed > 1f);
 	}

@@ -54,6 +54,8 @@ public class MapTests
 		Assert.DoesNotContain("TargetBoard/Target", Game.Run("click 6"));
 		Game.Run("click Moregames");
 		Assert.DoesNotContain("TargetBoard/Target", Game.Run("click 3"));
+		Assert.Contains("hidden Map/MgPage", Game.Run("click MoreFun_close"));
+		Assert.Contains("shown TargetBoard/Target", Game.Run("click 3"));
 	}
 
 	[Fact]
@@ -117,7 +119,7 @@ public class MapTests
 			Game.Run("click R_btn", "click R_btn");
 			Assert.EndsWith("candylanes.png", Tex("MainTexture"));
 			Assert.Contains("OpenURL: market://details?id=com.timuzsolutions.candylanes", Game.Run("click MainGame_btn"));
-			Assert.Contains("hidden Map/MoreFunPage", Game.Run("click MoreFun_close"));
+			Assert.Contains("hidden Map/MoreFunPage", Game.Run("click Map/MoreFunPage/MoreFun_close"));
 			Assert.True(LController.isEnabled);
 		}
 		finally { Resources.Root = old; }

@@ -21,11 +21,11 @@ public class StoreManager {
 	// coins for a pack of 3 boosters
 	public static int lolypop_amt = 20;
 	public static int magicball_amt = 40;
-	static int rocket_amt = 30;
+	public static int rocket_amt = 30;
 	public static int chocopluspwr_amt = 30;
 	public static int freeswitch_amt = 25;
 	public static int chocogrid_amt = 35;
-	static int colorchanger_amt = 40;
+	public static int colorchanger_amt = 40;
 
 	// pregame boosters chosen for the next level
 	public static int isBooster1_selected = 0;

@@ -57,7 +57,7 @@ public class SliderControlHorizontal : MonoBehaviour
 			row.transform.parent = Scroller.transform;
 			row.transform.localPosition = new Vector3 (i * RowWidth, 0, 0);
 			row.GetComponent<FBFriendLevelSelection> ().ProfilePic.material.mainTexture = FBMainMenu.Instance.GetProfilePic (ids [i]);
-			TextMesh[] texts = row.GetComponentsInChildren<TextMesh> ();
+			TextMesh[] texts = row.GetComponentsInChildren<TextMesh> (true);
 			texts [0].text = (i + 1) + ". " + names [i].Split (' ') [0];
 			texts [1].text = scores [i].ToString ();
 		}

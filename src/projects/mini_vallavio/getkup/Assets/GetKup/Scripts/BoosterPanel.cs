@@ -22,16 +22,16 @@ public class BoosterPanel : MonoBehaviour {
 
 	public void DisplayBooster(string booster)
 	{
-		string[] ids = { StoreManager.LOLYPOP, StoreManager.MAGICBALL, StoreManager.CHOCO_PLUS_PWR, StoreManager.FREESWITCH, StoreManager.CHOCOGRID };
-		string[] names = { "Pastry Popper", "Color Cake", "Criss Cross Cutters", "Oven Mittens", "Flavour Bomb" };
-		int[] costs = { StoreManager.lolypop_amt, StoreManager.magicball_amt, StoreManager.chocopluspwr_amt, StoreManager.freeswitch_amt, StoreManager.chocogrid_amt };
-		int[] packs = { 0, 1, 4, 5, 6 };
+		// in the order of ExtraPack.powerPacks
+		string[] ids = { StoreManager.LOLYPOP, StoreManager.MAGICBALL, StoreManager.ROCKET_H, StoreManager.ROCKET_V, StoreManager.CHOCO_PLUS_PWR, StoreManager.FREESWITCH, StoreManager.CHOCOGRID, StoreManager.COLORCHANGER };
+		string[] names = { "Pastry Popper", "Color Cake", "Horizontal Power", "Vertical Power", "Criss Cross Cutters", "Oven Mittens", "Flavour Bomb", "Color Changer" };
+		int[] costs = { StoreManager.lolypop_amt, StoreManager.magicball_amt, StoreManager.rocket_amt, StoreManager.rocket_amt, StoreManager.chocopluspwr_amt, StoreManager.freeswitch_amt, StoreManager.chocogrid_amt, StoreManager.colorchanger_amt };
 		int i = System.Array.IndexOf(ids, booster);
 
 		selected = booster;
 		BoosterName.text = names[i];
 		BoosterCost.text = "Cost :" + costs[i];
-		BoosterCount.text = ExtraPack.powerPacks[packs[i]].ToString();
+		BoosterCount.text = ExtraPack.powerPacks[i].ToString();
 		AvailableCoins.text = "Available :" + StoreManager.SHOWCOINS();
 		GameManager.gamePaused = true;
 		Panel.SetActive(true);

@@ -110,6 +110,11 @@ public class TargetBoard : MonoBehaviour {
 		Buttonlives.obj.ShowLifepage ();
 	}
 
+	public void HideLifespage ()
+	{
+		Hide (GetMoreLifeAnim.obj.gameObject);
+	}
+
 	public void HideFbPopup ()
 	{
 		Hide (FbPopup);

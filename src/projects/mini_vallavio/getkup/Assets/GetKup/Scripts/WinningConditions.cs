@@ -21,6 +21,10 @@ public class WinningConditions : MonoBehaviour {
 		Maxlevelplayed = false;
 		isGameOver = false;
 		GameManager.gamePaused = false;
+		NewUserHelp help = FindObjectOfType<NewUserHelp> ();
+		if (help && BalaLevelParserXML.currentLevelVo.showhelp == 0) {
+			help.gameObject.SetActive (false);	// the new user help runs on the levels with showhelp only
+		}
 	}
 
 	void Start ()
