@@ -20,8 +20,7 @@ public static partial class Scenes
 		m.UnlimitedPopup = Blank("UnlimitedPopup", menu);
 		Button("Unlimited_close", m.UnlimitedPopup);
 		m.UnlimitedPopup.SetActive(false);
-		m.updatePopUpInMenu = Blank("UpdatePopup", menu);
-		m.updatePopUpInMenu.SetActive(false);
+		m.updatePopUpInMenu = Page("UpdatePopup", menu, false, "UpdateBT", "CancelBT");
 		m.GplusParent = Blank("GplusParent", menu);
 		m.Gsignin = Button("G_signin", m.GplusParent);
 		m.Gsignout = Button("G_signout", m.GplusParent);
