@@ -96,8 +96,7 @@ public class LevelCompleteTests
 		Win(6, 3000);
 		Game.Run("click LC_Next", "wait 3");	// rated: straight on
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
-		Win(4, 2000);
-		Game.Run("click LC_Next");
+		Game.Run("click 4", "click TR_Play", "wait 3", "play 2000", "wait 4", "click LC_Next");	// Next as soon as shown
 		Assert.Equal(LcAnim.AllFacts_txt[0], Game.Text("FactTxt"));
 		Game.Run("click Fact_close", "wait 3");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);

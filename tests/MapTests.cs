@@ -7,8 +7,8 @@ using Xunit;
 public class MapTests
 {
 	const string Friends = "{\"facebook\":{\"me\":{\"id\":\"1001\",\"first_name\":\"Anna\",\"name\":\"Anna Baker\"},"
-		+ "\"friends\":[{\"id\":\"1002\",\"first_name\":\"Ben\",\"name\":\"Ben Cole\"},{\"id\":\"1003\",\"first_name\":\"Dora\",\"name\":\"Dora Finch\"}]},"
-		+ "\"parse\":{\"users\":[{\"objectId\":\"u2\",\"username\":\"ben\",\"fbid\":\"1002\",\"levelsUnlocked\":12},"
+		+ "\"friends\":[{\"id\":\"1002\",\"first_name\":\"Ben\",\"name\":\"Ben Cole\"},{\"id\":\"1003\",\"first_name\":\"Dora\",\"name\":\"Dora Finch\"},{\"id\":\"1004\",\"first_name\":\"Eli\"}]},"
+		+ "\"parse\":{\"users\":[{\"objectId\":\"u4\",\"username\":\"eli\",\"fbid\":\"1004\",\"levelsUnlocked\":61},{\"objectId\":\"u2\",\"username\":\"ben\",\"fbid\":\"1002\",\"levelsUnlocked\":12},"
 		+ "{\"objectId\":\"u3\",\"username\":\"dora\",\"fbid\":\"1003\",\"levelsUnlocked\":4}]}}";
 
 	static void Map(string world = "{}", params object[] prefs)
@@ -64,6 +64,7 @@ public class MapTests
 		Game.Start(Friends, "LevelsUnlocked", 4);
 		Game.Run("click FBLogin", "wait 3", "click Menu_Play", "wait 3");
 		Assert.Contains("shown LsCam/Camera2", Game.Run("wait 3"));
+		Assert.NotNull(Game.Find("60").transform.Find("FriendIcon(Clone)"));	// Eli won the last level
 		Assert.NotNull(Game.Find("12").transform.Find("FriendIcon(Clone)"));
 		Assert.Null(Game.Find("4").transform.Find("FriendIcon(Clone)"));
 	}

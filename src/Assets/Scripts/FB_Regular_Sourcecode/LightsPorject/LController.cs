@@ -49,6 +49,7 @@ public class LController : MonoBehaviour {
 
 	Transform Tile (int level)
 	{
+		level = Mathf.Min (level, totallevels);	// a friend past the map's last level (saved on winning it) stands on it
 		return map.clone [(level - 1) / map.totalobjectsinprefab].transform.Find (level.ToString ());
 	}
 }

@@ -55,7 +55,7 @@ public class TargetBoard : MonoBehaviour {
 		LevelNo = level;
 		BalaLevelParserXML.currentLevel = level;
 		PregameValues = BalaLevelParserXML.getMyBoardColumnsData (1);
-		LevelTxt.text = "Level " + level;
+		LevelTxt.text = "Level " + (LController.ChallengeMode ? level - 999 : level);
 		TargetTxt.text = PregameValues.targetScore.ToString ();
 		MovesTxt.text = (PregameValues.timebase > 0 ? PregameValues.timebase + " sec" : PregameValues.moves.ToString ());
 		LController.obj.HidePieces ();

@@ -20,6 +20,7 @@ public class WinningConditions : MonoBehaviour {
 		obj = this;
 		Maxlevelplayed = false;
 		isGameOver = false;
+		gameConfigs.currentLevelNumberU5 = BalaLevelParserXML.currentLevel;	// the level played, for its rating and fact popups
 		GameManager.gamePaused = false;
 		NewUserHelp help = FindObjectOfType<NewUserHelp> ();
 		if (help && BalaLevelParserXML.currentLevelVo.showhelp == 0) {
