@@ -90,6 +90,10 @@ public class FacebookTests
 		Assert.Contains("\"Life\" AskFor PastryManiaLife to=7002 ", ask);
 		Assert.Contains("hidden FriendListPopup/Send", ask);	// closed when the answer came
 		Assert.Contains(StandInWorld.Current.Facebook.Apprequests, r => r.To == "7002" && r.Message == "Life" && r.From == "7001");
+		Assert.Contains("\"Life\" AskFor PastryManiaLife to=AVtest7,7002,7003 ", Game.Run("click FBAskLives", "wait 1", "click AllFriends", "click Send", "wait 1"));	// reopened: all ticked again
+		Game.Run("click FBAskLives", "wait 1", "click AppFriends", "click Send", "wait 1", "click FB_Invite", "wait 1");
+		Assert.Null(Game.Find("AppFriendsArea"));	// the invite page lists the first tab
+		Assert.Contains("\"Play And Invite\"   to=AVtest7,7002,7003", Game.Run("click Exit_Invite", "wait 1"));
 	}
 
 	[Fact]

@@ -36,6 +36,9 @@ public class ExitPage : MonoBehaviour{
 			BG.SetActive(true);
 			InviteBtn.SetActive(true);
 			InvitHint.SetActive(true);
+			FBMainMenu.ActiveFriendsList = 0;	// the first tab's friends: those Exit_Invite invites
+			FBMainMenu.Instance.ScrollAreas[0].SetActive(true);
+			FBMainMenu.Instance.ScrollAreas[1].SetActive(false);
 			FBMainMenu.Instance.OpenPopup();
 			
 			AllFriends.SetActive(false);

@@ -9,17 +9,16 @@ public class SelectThis : MonoBehaviour
 	// Use this for initialization
 	void  Start (){
 		SelectFriendEventHandler (true);
+		FBMainMenu.SelectFriendEvent += SelectFriendEventHandler;	// kept by a hidden tab's rows too: a reopened popup ticks and lists them all
     }
 
     void OnEnable()
     {
-        FBMainMenu.SelectFriendEvent += SelectFriendEventHandler;
 		SelectAllFriends.SelectFriendsEvent += SelectFriendsEventHandler;
     }
 
     void OnDisable()
     {
-        FBMainMenu.SelectFriendEvent -= SelectFriendEventHandler;
 		SelectAllFriends.SelectFriendsEvent -= SelectFriendsEventHandler;
 	}
 	
