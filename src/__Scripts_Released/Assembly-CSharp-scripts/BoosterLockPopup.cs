@@ -23,7 +23,7 @@ public class BoosterLockPopup : MonoBehaviour {
 		GameManager.gamePaused = true;
 		gameObject.SetActive(true);
 		transform.localScale = Vector3.zero;
-		iTween.ScaleTo(gameObject, iTween.Hash("x", 1, "y", 1, "time", 0.4f, "easetype", "easeOutBack", "islocal", true));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1, "y", 1, "z", 1, "time", 0.4f, "easetype", "easeOutBack", "islocal", true));
 	}
 
 	public void HideBoosterLockpopup()

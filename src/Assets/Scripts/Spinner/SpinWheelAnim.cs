@@ -34,7 +34,7 @@ public class SpinWheelAnim : MonoBehaviour
 				// the first spin of the wheel (Spinit, the spin button, sends it to this page)
 				void NewAcheivement()
 				{
-								Prime31.PlayGameServices.unlockAchievement("CgkIpastry_ach_firstspin", true);
+								Prime31.PlayGameServices.unlockAchievement(GSConfig.ACH_FIRSTSPIN, true);
 				}
 				void AfterAnim()
 				{

@@ -5,6 +5,7 @@ using Prime31;
 public class GSConfig {
 
 	public static string LEADERBOARD_ID = "CgkIpastrymania_total";
+	public static string ACH_FIRSTSPIN = "CgkIpastry_ach_firstspin";
 	static string[] ACH_IDS = { "CgkIpastry_ach_10k", "CgkIpastry_ach_50k", "CgkIpastry_ach_200k" };
 	static int[] ACH_SCORES = { 10000, 50000, 200000 };
 	// an achievement was unlocked since the last score push: level complete shows its popup

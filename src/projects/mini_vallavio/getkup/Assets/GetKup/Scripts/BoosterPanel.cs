@@ -37,7 +37,7 @@ public class BoosterPanel : MonoBehaviour {
 		Panel.SetActive(true);
 		SelectBooster.SetActive(true);
 		SelectBooster.transform.localScale = Vector3.zero;
-		iTween.ScaleTo(SelectBooster, iTween.Hash("x", 1, "y", 1, "time", 0.4f, "easetype", "easeOutBack", "islocal", true));
+		iTween.ScaleTo(SelectBooster, iTween.Hash("x", 1, "y", 1, "z", 1, "time", 0.4f, "easetype", "easeOutBack", "islocal", true));
 	}
 
 	public void HideSelectBooster()

@@ -41,7 +41,7 @@ public class PopUpNavigator : MonoBehaviour {
 	{
 		pop.SetActive(true);
 		pop.transform.localScale = Vector3.zero;
-		iTween.ScaleTo(pop, iTween.Hash("x", 1, "y", 1, "time", 0.4f, "easetype", "easeOutBack", "islocal", true));
+		iTween.ScaleTo(pop, iTween.Hash("x", 1, "y", 1, "z", 1, "time", 0.4f, "easetype", "easeOutBack", "islocal", true));
 	}
 
 	void SetToggles()

@@ -15,7 +15,7 @@ public class QuitBoard : MonoBehaviour {
 	public void ShowQuitBoard()
 	{
 		gameObject.SetActive(true);
-		iTween.ScaleTo(gameObject, iTween.Hash("x", 1, "y", 1, "time", 0.5f, "easetype", "easeOutBack", "islocal", true));
+		iTween.ScaleTo(gameObject, iTween.Hash("x", 1, "y", 1, "z", 1, "time", 0.5f, "easetype", "easeOutBack", "islocal", true));
 	}
 
 	public void HideQuitBoard()

@@ -28,7 +28,7 @@ public class SettingPageAnim : MonoBehaviour {
 		LController.obj.HidePieces();
 		page.SetActive(true);
 		page.transform.localScale = Vector3.zero;
-		iTween.ScaleTo(page, iTween.Hash("x", 1, "y", 1, "time", 0.5f, "easetype", "easeOutBack", "islocal", true));
+		iTween.ScaleTo(page, iTween.Hash("x", 1, "y", 1, "z", 1, "time", 0.5f, "easetype", "easeOutBack", "islocal", true));
 	}
 
 	public void ShowSettingPage()

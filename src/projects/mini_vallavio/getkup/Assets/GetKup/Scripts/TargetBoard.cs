@@ -73,7 +73,7 @@ public class TargetBoard : MonoBehaviour {
 		LController.isEnabled = false;
 		page.SetActive (true);
 		page.transform.localScale = Vector3.zero;
-		iTween.ScaleTo (page, iTween.Hash ("x", 1, "y", 1, "time", 0.5f, "easetype", "easeOutBack", "islocal", true));
+		iTween.ScaleTo (page, iTween.Hash ("x", 1, "y", 1, "z", 1, "time", 0.5f, "easetype", "easeOutBack", "islocal", true));
 	}
 
 	void Hide (GameObject page)
