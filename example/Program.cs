@@ -39,7 +39,7 @@ public static class Program
 		switch (parts[0])
 		{
 			case "click":
-				if (!EngineHost.Click(GameObject.Find(arg))) Console.WriteLine("no active object " + arg);
+				if (!EngineHost.Click(GameObject.Find(arg))) Console.WriteLine("no click: " + arg + " is not active or its collider is off");
 				EngineHost.Wait(0.5f);
 				break;
 			case "wait": EngineHost.Wait(Num(arg)); break;

@@ -87,13 +87,14 @@ public class CoinTests
 		Assert.Contains("Successfully you got one life", o);
 		Assert.Contains("\"VAds\":", o);
 		Assert.Equal(4, Lives);
-		BoxCollider video = Game.Find("VideoBtn").GetComponent<BoxCollider>();
-		Assert.False(video.enabled);
 		Game.Run("wait 2");
 		Assert.Equal(0.4f, Game.Find("VideoBtn").GetComponent<Renderer>().material.color.a, 2);
+		Assert.DoesNotContain("got one life", Game.Run("click VideoBtn"));	// resting: its collider is off
+		Assert.Equal(4, Lives);
 		Game.Run("wait 18");
-		Assert.True(video.enabled);
-		Assert.Contains("text: \"3\" -> \"4\"", Game.Run("click Buttonlives"));
+		Assert.Contains("Successfully you got one life", Game.Run("click VideoBtn"));
+		Assert.Equal(5, Lives);
+		Assert.Contains("text: \"3\" -> \"5\"", Game.Run("click Buttonlives"));
 		string close = Game.Run("click LivesClose");
 		Assert.Contains("hidden Map/GetMoreLifes", close);
 		Assert.Contains("hidden TargetBoard/BlackImage", close);

@@ -333,10 +333,12 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += FrameTime) Frame(FrameTime);
 		}
 
-		/// <summary>A click on an object, as Unity's mouse events on its collider: OnMouseDown, OnMouseUp, OnMouseUpAsButton.</summary>
+		/// <summary>A click on an object, as Unity's mouse events on its collider: OnMouseDown, OnMouseUp, OnMouseUpAsButton; none while its colliders are all disabled.</summary>
 		public static bool Click(GameObject go)
 		{
 			if (go == null || !go.activeInHierarchy) return false;
+			List<Collider> colliders = go.components.OfType<Collider>().ToList();
+			if (colliders.Count > 0 && !colliders.Any(c => c.enabled)) return false;
 			foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton" })
 				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
 					if (!mb.destroyed && mb.enabled && go.activeInHierarchy) Send(mb, m, null, false);
