@@ -47,15 +47,16 @@ public class LevelCompleteTests
 	public void CountersAndTheRestPutReachParse()
 	{
 		ToMap();
-		Game.Run("click 3");
-		Assert.Contains("Parse: saved LL/kq2LLcount {\"L3\":1}", Game.Run("click TR_Play", "wait 3"));
-		string pause = Game.Run("pause");
-		Assert.Contains("PUT /1/classes/Quits/lsp9TEBZmV {\"L5\":40} -> 200", pause);
+		Game.Run("click 5");
+		Assert.Contains("Parse: saved LL/kq2LLcount {\"L5\":1}", Game.Run("click TR_Play", "wait 3"));
+		Assert.Contains("PUT /1/classes/Quits/lsp9TEBZmV {\"L5\":40} -> 200", Game.Run("pause"));
+		Game.Run("click okBtn", "click okBtn", "click okBtn", "click okBtn");	// through level 5's tutorial
+		Assert.Contains("Parse: saved Quits/lsp9TEBZmV {\"L5\":41}", Game.Run("click Ingame_Exit", "click Exit", "click Quit_Yes"));	// the quit adds to the PUT's 40
 		ParseObject quits = ParseObject.GetQuery("Quits").FindAsync().Result.Single(o => o.ObjectId == "lsp9TEBZmV");
-		Assert.Equal(40L, Convert.ToInt64(quits["L5"]));
-		string lc = Game.Run("play 2000", "wait 8");
-		Assert.Contains("Parse: saved LCs/mt7LCcount {\"L3\":1}", lc);
-		Assert.Contains("tracked renlatia {level=3, etype=LC}", lc);
+		Assert.Equal(41L, Convert.ToInt64(quits["L5"]));
+		string lc = Game.Run("click LF_Replay", "wait 3", "play 9000", "wait 8");
+		Assert.Contains("Parse: saved LCs/mt7LCcount {\"L5\":1}", lc);
+		Assert.Contains("tracked renlatia {level=5, etype=LC}", lc);
 		string like = Game.Run("click FBLikeNew");
 		Assert.Contains("\"Like\":1", like);
 		Assert.Contains("tracked renlatia {etype=Like}", like);

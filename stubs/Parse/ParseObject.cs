@@ -1,5 +1,5 @@
 // Stand-in for the Parse Unity SDK's ParseObject and ParseQuery (backend service): objects kept in memory
-// (seeded with the world file's users), each save printed; tasks come back completed.
+// (seeded with the world file's users), increments added to the stored values on save, each save printed; tasks come back completed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,6 +16,7 @@ namespace Parse
 		static readonly System.Random random = new System.Random ();
 
 		internal readonly Dictionary<string, object> data = new Dictionary<string, object> ();
+		readonly Dictionary<string, long> increments = new Dictionary<string, long> ();	// added to the stored values on save
 
 		public ParseObject (string className)
 		{
@@ -43,7 +44,10 @@ namespace Parse
 
 		public void Increment (string key)
 		{
-			lock (store) data [key] = (data.ContainsKey (key) ? Convert.ToInt64 (data [key]) : 0) + 1;
+			lock (store) {
+				data [key] = (data.ContainsKey (key) ? Convert.ToInt64 (data [key]) : 0) + 1;
+				increments [key] = (increments.ContainsKey (key) ? increments [key] : 0) + 1;
+			}
 		}
 
 		public Task SaveAsync ()
@@ -52,7 +56,11 @@ namespace Parse
 				if (ObjectId == null) ObjectId = NewId ();
 				ParseObject stored = Find (ClassName, ObjectId);
 				if (stored == null) Add (this);
-				else if (stored != this) foreach (KeyValuePair<string, object> kv in data) stored.data [kv.Key] = kv.Value;
+				else if (stored != this) {
+					foreach (KeyValuePair<string, long> inc in increments) data [inc.Key] = (stored.data.ContainsKey (inc.Key) ? Convert.ToInt64 (stored.data [inc.Key]) : 0) + inc.Value;
+					foreach (KeyValuePair<string, object> kv in data) stored.data [kv.Key] = kv.Value;
+				}
+				increments.Clear ();
 				Debug.Log ("Parse: saved " + ClassName + "/" + ObjectId + " " + Json.Serialize (data));
 			}
 			return Task.CompletedTask;
