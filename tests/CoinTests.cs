@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -110,10 +109,15 @@ public class CoinTests
 		Assert.Equal(5, Lives);
 	}
 
+	// the multipliers on the wheel's 8 parts of 45 degrees, from 0 degrees on
+	static readonly float[] Parts = { 1f, 2f, 0f, 3f, 0.5f, 5f, 1.5f, 4f };
+
 	static float Spin()
 	{
 		Game.Run("wait 12");
-		return float.Parse(Game.Text("GetNo"), CultureInfo.InvariantCulture);
+		float mult = Parts[(int)(Game.Find("SpinWheel").transform.eulerAngles.z / 45) % 8];	// the part where the wheel stopped
+		Assert.Equal(mult.ToString(), Game.Text("GetNo"));
+		return mult;
 	}
 
 	[Fact]
@@ -129,7 +133,6 @@ public class CoinTests
 		Assert.Contains("unlockAchievement CgkIpastry_ach_firstspin", Game.Run("click SpinBtn"));
 		Assert.Equal(100, Coins);
 		float mult = Spin();
-		Assert.Equal(mult, Calc.obj.getvalues());
 		Assert.Equal(100 + (int)(5 * mult), Coins);
 		Assert.Equal(Coins.ToString(), Game.Text("TotalMoney"));
 		Assert.Equal(mult == 0 ? "000" : " " + (5 * mult).ToString(), Game.Text("GetCoins"));

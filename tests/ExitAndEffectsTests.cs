@@ -14,21 +14,19 @@ public class ExitAndEffectsTests
 	[Fact]
 	public void PlayGamesButtonsSignInOutAchievementsLeaderboardAndScorePush()
 	{
-		Game.Start("{}", "PlayingForFirstTime", 1);
+		Game.Start("{}", "PlayingForFirstTime", 1, "PGSSignedIn", 1);
 		Game.Run("wait 6");
 		Assert.True(Game.Find("G_signin") && !Game.Find("G_signout"));
 		Assert.Contains("signed in as", Game.Run("click G_signin", "wait 0.1"));
 		Assert.True(Game.Find("G_signout") && !Game.Find("G_signin"));
 		Assert.Contains("showAchievements: unlocked []", Game.Run("click ACH BT"));
-		PlayerPrefs.SetInt("PGSSignedIn", 1);
 		Game.Run("click G_signout");
 		Assert.False(PlayerPrefs.HasKey("PGSSignedIn"));
 		Assert.Contains("Player signout check False", Game.Run("wait 1"));
 		Assert.True(Game.Find("G_signin") && !Game.Find("G_signout"));
 		// signed out, the leaderboard signs in first and shows on success
 		string lb = Game.Run("click Leader Button", "wait 0.1");
-		Assert.Contains("showLeaderboard CgkIpastrymania_total: no score", lb);
-		Assert.True(lb.IndexOf("signed in as") < lb.IndexOf("showLeaderboard"));
+		Assert.Matches("signed in as (?s:.*)showLeaderboard CgkIpastrymania_total: no score", lb);
 		Assert.True(Game.Find("G_signout"));
 		Game.Run("click Menu_Play", "wait 4", "click 1", "wait 1", "click TR_Play", "wait 4");
 		string lc = Game.Run("play 12000", "wait 10");
@@ -73,7 +71,7 @@ public class ExitAndEffectsTests
 		Game.Run("wait 6");
 		string open = Game.Run("key escape");
 		Assert.Contains("shown ExitPage/newExitBG", open);
-		Assert.Contains("shown newExitBG/FeedBack", open);
+		Assert.True(Game.Find("FeedBack"));	// not only FeedBackDirect, always shown with the page
 		Game.Run("click ExtiYes");
 		Assert.True(EngineHost.QuitRequested);
 		Assert.Contains("hidden ExitPage/newExitBG", Game.Run("click ExitNo"));
@@ -94,7 +92,8 @@ public class ExitAndEffectsTests
 		Assert.Contains("hidden ExitPage/newExitBG", Game.Run("key escape"));
 		Game.Run("click Menu_Play", "wait 4", "click FBConnect", "wait 2", "click FBMessage", "wait 1");
 		Assert.NotNull(Game.Find("RequestsListPopup(Clone)"));
-		Assert.Contains("shown newExitBG/FeedBack", Game.Run("key escape"));
+		Game.Run("key escape");
+		Assert.True(Game.Find("FeedBack"));
 		Assert.Null(Game.Find("RequestsListPopup(Clone)"));
 		Assert.Contains("hidden ExitPage/newExitBG", Game.Run("key escape"));
 		Game.Run("click 1", "wait 1", "click TR_Play", "wait 4");
@@ -110,8 +109,8 @@ public class ExitAndEffectsTests
 	public void InviteOnlyPageShowsTheInviteButtonAndCloseGivesTheMapBack()
 	{
 		Game.Start(World, "PlayingForFirstTime", 1);
-		Game.Run("wait 6", "click Menu_Play", "wait 4", "click FB_Invite", "wait 2");
-		LController.isEnabled = false;
+		Game.Run("wait 6", "click Menu_Play", "wait 4", "click FB_Invite", "wait 2", "click Buttonlives");
+		Assert.False(LController.isEnabled);	// the lives page holds the map
 		string page = Game.Run("click FB_Invite", "wait 0.5");
 		Assert.Contains("shown FriendListPopup/Exit_Invite", page);
 		Assert.Contains("shown FriendListPopup/InvitHint", page);

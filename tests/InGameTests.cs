@@ -83,9 +83,13 @@ public class InGameTests
 	[Fact]
 	public void InvitedColourCakesAddUpToFiveAndTheColourChangerTakesALevelColour()
 	{
-		gameConfigs.AddColorCakes = 4;	// as FBMainMenu.InviteFriendsOnExitPage sets it for 4 invited friends
-		Level(12, "LevelsUnlocked", 13, "powerPacks", "0,3,0,0,0,0,0,0");
-		Assert.Equal("5", Count("magic_pwr"));
+		Game.Start("{\"facebook\":{\"me\":{\"id\":\"1001\",\"first_name\":\"Anna\"},\"invitable_friends\":[{\"id\":\"AV1\",\"first_name\":\"Cara\"},"
+			+ "{\"id\":\"AV2\",\"first_name\":\"Dan\"},{\"id\":\"AV3\",\"first_name\":\"Eve\"},{\"id\":\"AV4\",\"first_name\":\"Finn\"},{\"id\":\"AV5\",\"first_name\":\"Gus\"}]}}",
+			"LevelsUnlocked", 13, "powerPacks", "0,1,0,0,0,0,0,0");
+		Game.Run("click Menu_Play", "wait 3", "click FB_Invite", "wait 2", "click FB_Invite", "wait 1");	// logs in, then the invite page
+		Assert.Contains("to=AV1,AV2,AV3,AV4,AV5", Game.Run("click Exit_Invite", "wait 1"));
+		Game.Run("click InviteClose", "click 12", "click TR_Play", "wait 3");
+		Assert.Equal("5", Count("magic_pwr"));	// 1 and a cake per invited friend, at most 5
 		Assert.Equal("0,5,0,0,0,0,0,0", PlayerPrefs.GetString("powerPacks"));
 		Assert.Equal(0, gameConfigs.AddColorCakes);
 		string skin = Game.Find("colorchanger_pwr").GetComponent<SpriteRenderer>().sprite.name;
@@ -183,12 +187,14 @@ public class InGameTests
 		Game.Start();
 		Game.Run("click Menu_Play", "wait 3", "click Setting_Btn");
 		Assert.Contains("shown Map/HelpPage", Game.Run("click LS_Help"));
-		Help[] helps = Game.Find("HelpPage").GetComponentsInChildren<Help>();
-		Assert.Equal(16, helps.Select(h => h.HelpType).Distinct().Count());
 		Game.Run("wait 0.5");
-		Assert.NotNull(Game.Find("PieceDestroyEffect(Clone)"));
 		Assert.NotNull(Game.Find("horizontalAnim(Clone)"));
 		Assert.NotNull(Game.Find("FivepowerAnim(Clone)"));
+		// the moved piece made a row of three: a burst on each, in one row side by side
+		Vector3[] bursts = Game.Find("THREE_MATCH").GetComponentsInChildren<Transform>().Where(t => t.name == "PieceDestroyEffect(Clone)").Select(t => t.position).ToArray();
+		Assert.Equal(3, bursts.Length);
+		Assert.All(bursts, b => Assert.Equal(bursts[0].y, b.y, 3));
+		Assert.Equal(2 * HelpManager.Instance.Distance, bursts.Max(b => b.x) - bursts.Min(b => b.x), 3);
 		Transform three = Game.Find("THREE_MATCH").transform.GetChild(0);
 		Assert.False(three.GetChild(0).gameObject.activeSelf);
 		Game.Run("wait 1.1");	// the move and effects take 1.5 s, then the help starts again

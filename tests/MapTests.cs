@@ -72,7 +72,7 @@ public class MapTests
 	[Fact]
 	public void SettingsSwitchSaveAndComeBackAfterARestart()
 	{
-		Map("{}", "LevelsUnlocked", 5);
+		Map("{\"device\":{\"com.bribevia.moregames.webViewClass.getPushTag\":\"push-anna\"}}", "LevelsUnlocked", 5);
 		Assert.Contains("shown Map/SettingPage", Game.Run("click Setting_Btn"));
 		string off = Game.Run("click Sound_On", "click Music_On", "click Hints_On", "click Notific_On");
 		Assert.Contains("shown SettingPage/Sound_Off", off);
@@ -80,7 +80,7 @@ public class MapTests
 		Assert.Equal("off", ParseUser.CurrentUser["pnid"]);
 		Game.Run("click Notific_Off");
 		Assert.Equal(1, PlayerPrefs.GetInt("Notific"));
-		Assert.Equal("off", ParseUser.CurrentUser["pnid"]);	// the device has no push tag to save
+		Assert.Equal("push-anna", ParseUser.CurrentUser["pnid"]);	// the device's push tag
 		Assert.Contains("shown Map/AboutPage", Game.Run("click About_Btn", "wait 1"));
 		Assert.Contains("shown Map/LevelSelection", Game.Run("click About_Close"));
 		Assert.Contains("shown Map/HelpPage", Game.Run("click Setting_Btn", "click LS_Help"));

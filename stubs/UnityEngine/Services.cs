@@ -132,13 +132,14 @@ namespace UnityEngine
 		public Texture2D texture { get { Texture2D t = new Texture2D(8, 8); t.LoadImage(bytes); t.name = url; return t; } }
 	}
 
-	/// <summary>Device stand-in for Android's Java classes: each call is printed; a string answer is empty.</summary>
+	/// <summary>Device stand-in for Android's Java classes: each call is printed; a string answer is the world's for "class.method", else empty.</summary>
 	public class AndroidJavaObject : IDisposable
 	{
+		public static Dictionary<string, string> Answers = new Dictionary<string, string>();
 		protected readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; Print("new", args); }
 		protected void Print(string method, object[] args) { Console.WriteLine("Android: " + className + "." + method + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject ? ((AndroidJavaObject)a).className : a)) + ")"); }
-		T Answer<T>(string name) { return typeof(T) == typeof(string) ? (T)(object)"" : typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + name) : default(T); }
+		T Answer<T>(string name) { string s; return typeof(T) == typeof(string) ? (T)(object)(Answers.TryGetValue(className + "." + name, out s) ? s : "") : typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + name) : default(T); }
 		public void CallStatic(string method, params object[] args) { Print(method, args); }
 		public T CallStatic<T>(string method, params object[] args) { Print(method, args); return Answer<T>(method); }
 		public void Dispose() { }

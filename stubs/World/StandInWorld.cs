@@ -1,11 +1,12 @@
 // Stand-in world: the JSON file (host option --world FILE) that feeds the outside-service stand-ins:
-// the Facebook social graph, the Google Play store catalogue and the Parse users. Example:
+// the Facebook social graph, the Google Play store catalogue, the Parse users and the device's string answers. Example:
 // { "facebook": { "me": {"id":"1001","first_name":"Anna","name":"Anna Baker","picture":"file:///pics/anna.png","score":1200},
 //                 "friends": [ {"id":"1002","first_name":"Ben","name":"Ben Cole","picture":"http://...","score":5400} ],
 //                 "invitable_friends": [ {"id":"AVkq01","first_name":"Cara","name":"Cara Dune","picture":"http://..."} ],
 //                 "apprequests": [ {"id":"5001_1001","from":"1002","to":"1001","message":"Life","data":"Asking for lives"} ] },
 //   "store": { "products": [ {"product_id":"com.calvivia.pastrymania.stack","price":"$0.99"} ] },
-//   "parse": { "users": [ {"objectId":"u1","username":"ben","fbid":"1002","myname":"Ben Cole","levelsUnlocked":12,"level3":900} ] } }
+//   "parse": { "users": [ {"objectId":"u1","username":"ben","fbid":"1002","myname":"Ben Cole","levelsUnlocked":12,"level3":900} ] },
+//   "device": { "com.bribevia.moregames.webViewClass.getPushTag": "push-anna" } }
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -18,6 +19,7 @@ public class StandInWorld
 	public FacebookGraph Facebook = new FacebookGraph ();
 	public StoreCatalogue Store = new StoreCatalogue ();
 	public ParseSection Parse = new ParseSection ();
+	public Dictionary<string, string> Device = new Dictionary<string, string> ();	// "javaClass.method": string answer
 
 	static readonly JsonSerializerOptions options = new JsonSerializerOptions {
 		IncludeFields = true, PropertyNamingPolicy = JsonNamingPolicy.SnakeCaseLower, PropertyNameCaseInsensitive = true,
@@ -42,6 +44,7 @@ public class StandInWorld
 		if (w.Facebook == null) w.Facebook = new FacebookGraph ();
 		if (w.Store == null) w.Store = new StoreCatalogue ();
 		if (w.Parse == null) w.Parse = new ParseSection ();
+		UnityEngine.AndroidJavaObject.Answers = w.Device ?? new Dictionary<string, string> ();
 		Current = w;
 		FB.UseGraph (w.Facebook);
 		GoogleIAB.UseCatalogue (w.Store.Products);
