@@ -42,11 +42,14 @@ public static class Program
 				if (!EngineHost.Click(GameObject.Find(arg))) Console.WriteLine("no click: " + arg + " is not active or its collider is off");
 				EngineHost.Wait(0.5f);
 				break;
-			case "wait": EngineHost.Wait(Num(arg)); break;
+			case "wait" when IsNum(arg): EngineHost.Wait(Num(arg)); break;
 			case "show": Show(arg); return;
 			case "key": Input.PressKey(KeyCode.Escape); EngineHost.Frame(EngineHost.FrameTime); break;
-			case "drag": Input.AddTouch(TouchPhase.Moved, Vector2.zero, new Vector2(0, Num(arg))); EngineHost.Frame(EngineHost.FrameTime); break;
-			case "play": Scenes.Play((int)Num(arg)); EngineHost.Wait(0.5f); break;
+			case "drag" when IsNum(arg):
+				Input.AddTouch(TouchPhase.Began, Vector2.zero, Vector2.zero); EngineHost.Frame(EngineHost.FrameTime);
+				Input.AddTouch(TouchPhase.Moved, new Vector2(0, Num(arg)), new Vector2(0, Num(arg))); EngineHost.Frame(EngineHost.FrameTime);
+				Input.AddTouch(TouchPhase.Ended, new Vector2(0, Num(arg)), Vector2.zero); EngineHost.Frame(EngineHost.FrameTime); break;
+			case "play" when IsNum(arg): Scenes.Play((int)Num(arg)); EngineHost.Wait(0.5f); break;
 			case "pause": EngineHost.ApplicationPause(true); EngineHost.Frame(EngineHost.FrameTime); break;
 			case "resume": EngineHost.ApplicationPause(false); EngineHost.Frame(EngineHost.FrameTime); break;
 			case "scene": EngineHost.LoadScene(arg); break;
@@ -58,6 +61,7 @@ public static class Program
 	}
 
 	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+	static bool IsNum(string s) { float n; return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out n); }
 
 	static Dictionary<GameObject, string> Snapshot()
 	{

@@ -41,6 +41,8 @@ public class LevelCompleteTests
 		Assert.Equal(2000, PlayerPrefsX.GetIntArray("HighScore")[2]);
 		Game.Run("click LC_Close", "wait 3");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
+		ToMap("LevelsUnlocked", 60, "HighScore", string.Join(",", Enumerable.Repeat(100, 60)));
+		Assert.Contains("submitScore CgkIpastrymania_total 17900", Win(60, 12000));	// every level played: all best scores
 	}
 
 	[Fact]
@@ -121,6 +123,10 @@ public class LevelCompleteTests
 		string next = Game.Run("click LC_Next", "wait 3");	// logged out: logs in, then shares
 		Assert.Contains("FB.Login", next);
 		Assert.Matches("FB.Feed to=1001 .*message=Yes! I earned 3 stars in Level ?10 ", next);
+		Win(4, 2000);
+		Game.Run("click LC_Next");
+		Assert.Matches("FB.Feed to=1001 .*fun fact", Game.Run("click Fact_share", "wait 0.5"));	// on the player's own feed
+		Game.Run("click Fact_close", "wait 3");
 		Win(3, 1000);	// Ben has 900 on level 3
 		Assert.True(LcAnim.IsFBscoreBeated);
 		Game.Run("click LC_Close", "wait 2");

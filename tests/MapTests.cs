@@ -53,6 +53,12 @@ public class MapTests
 		Assert.Equal(0f, map.position.y, 3);
 		Assert.DoesNotContain("TargetBoard/Target", Game.Run("click 6"));
 		Game.Run("click Moregames");
+		Transform list = Game.Find("MoreGamesList").transform;
+		Game.Run("drag -100");
+		Assert.InRange(list.localPosition.y, -15f, -1f);	// the list follows the finger, within its six games' bounds
+		Game.Run("wait 2");
+		Assert.Equal(-15f, list.localPosition.y, 3);
+		Assert.StartsWith("commands:", Game.Run("drag", "wait x"));	// no number: the usage, and the host goes on
 		Assert.DoesNotContain("TargetBoard/Target", Game.Run("click 3"));
 		Assert.Contains("hidden Map/MgPage", Game.Run("click MoreFun_close"));
 		Assert.Contains("shown TargetBoard/Target", Game.Run("click 3"));

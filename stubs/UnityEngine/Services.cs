@@ -55,8 +55,13 @@ namespace UnityEngine
 
 		/// <summary>Host: a key pressed in the next frame.</summary>
 		public static void PressKey(KeyCode k) { keys.Add(k); }
-		/// <summary>Host: a finger moved by delta in the next frame.</summary>
-		public static void AddTouch(TouchPhase phase, Vector2 position, Vector2 delta) { touches.Add(new Touch { phase = phase, position = position, deltaPosition = delta }); }
+		/// <summary>Host: a finger at position, moved by delta, in the next frame (the mouse too).</summary>
+		public static void AddTouch(TouchPhase phase, Vector2 position, Vector2 delta)
+		{
+			touches.Add(new Touch { phase = phase, position = position, deltaPosition = delta });
+			mousePosition = new Vector3(position.x, position.y, 0);	// the finger is the mouse too, as on a device
+			down[0] = phase == TouchPhase.Began; held[0] = phase != TouchPhase.Ended; up[0] = phase == TouchPhase.Ended;
+		}
 		internal static void EndFrame() { keys.Clear(); touches.Clear(); axes.Clear(); down = new bool[3]; up = new bool[3]; }
 	}
 

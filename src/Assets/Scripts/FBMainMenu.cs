@@ -464,7 +464,7 @@ public class FBMainMenu : MonoBehaviour
 		getDynamicGameURL ();
 		string BuiltMessage = "Hey there folks! Here's a fun fact from PASTRY MANIA! \n" + AllFactsNew_txt [LcAnim.FactNum];
 		FB.Feed (
-			SliderControlHorizontal.beatedPersonFbId,
+			FB.UserId,
 			GAME_URL,
 			GAME_NAME,
 			GAME_CAPTION,
@@ -501,6 +501,7 @@ public class FBMainMenu : MonoBehaviour
 
 	public void InviteShare ()
 	{
+		if (ParseUser.CurrentUser == null) return;	// not signed up on Parse: no saved name to invite with
 		if (!ParseUser.CurrentUser.ContainsKey ("myname")) { Invoke ("InviteShare", 1); return; }	// the name is saved just after the first login
 		getDynamicGameURL ();
 		string BuiltMessage = ParseUser.CurrentUser ["myname"].ToString () + " invited you to play Pastry Mania";
@@ -901,7 +902,7 @@ public class FBMainMenu : MonoBehaviour
 		webClient.DownloadFile (new System.Uri (ImageUrl), StoreManager.PROFILEPIC_PERSISTENT_PATH);
 		
 		canGoForNextImage = true;
-		thread.Abort ();
+		if (thread != null) thread.Abort ();
 	}
 
 
@@ -913,7 +914,7 @@ public class FBMainMenu : MonoBehaviour
 		
 		friendImages.Add (PlayingFriends [indexPlayingFriends].ID, texture);
 		canGoForNextImage = true;
-		thread.Abort ();
+		if (thread != null) thread.Abort ();
 	}
 
 	public void AddProfilePic (string userId)

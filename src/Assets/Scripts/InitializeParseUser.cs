@@ -18,13 +18,14 @@ public class InitializeParseUser : MonoBehaviour {
 		{
 			ParseUser user = new ParseUser();
 			user.Username = System.Guid.NewGuid().ToString("N");
-			user.Password = user.Username;
+			user.Password = System.Guid.NewGuid().ToString("N");
 			user.SignUpAsync();
 		}
 	}
 
 	public void saveUserDataToParse(string key, object value)
 	{
+		if (ParseUser.CurrentUser == null) return;	// the sign-up is not done or failed (it runs again at the next start)
 		ParseUser.CurrentUser[key] = value;
 		ParseUser.CurrentUser.SaveAsync();
 	}
@@ -38,6 +39,7 @@ public class InitializeParseUser : MonoBehaviour {
 	// links the Facebook id to the Parse user, then saves the player's Facebook name
 	public IEnumerator LinkFacebookUser()
 	{
+		if (ParseUser.CurrentUser == null) { FBMainMenu.FindNameAndSetToParse(FB.UserId); yield break; }
 		ParseUser.CurrentUser["fbid"] = FB.UserId;
 		ParseUser.CurrentUser["levelsUnlocked"] = PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr);
 		Task save = ParseUser.CurrentUser.SaveAsync();
@@ -48,8 +50,11 @@ public class InitializeParseUser : MonoBehaviour {
 
 	public static void storeAnlyticsData(string etype)
 	{
-		ParseUser.CurrentUser.Increment(etype);
-		ParseUser.CurrentUser.SaveAsync();
+		if (ParseUser.CurrentUser != null)
+		{
+			ParseUser.CurrentUser.Increment(etype);
+			ParseUser.CurrentUser.SaveAsync();
+		}
 		IDictionary<string, string> dimensions = new Dictionary<string, string>{ {"etype", etype} };
 		ParseAnalytics.TrackEventAsync("renlatia", dimensions);
 	}
