@@ -1,4 +1,4 @@
-// The map's coin pages: store, lives, spin wheel (jobs 4, 5, 6).
+// The map's coin pages: store, lives, spin wheel.
 using System;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The exit page, Google Play Games buttons and effects in each scene (jobs 17, 18, 19).
+// The exit page, Google Play Games buttons and effects in each scene.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Facebook's objects in each scene: login buttons, friends and requests popups, shares (jobs 13, 14, 15, 16).
+// Facebook's objects in each scene: login buttons, friends and requests popups, shares.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -14,7 +14,7 @@ public static partial class Scenes
 		Placeholders(root);
 	}
 
-	/// <summary>The board, boosters, exit/quit/fail popups, the tutorial and help (jobs 8, 9, 10, 11).</summary>
+	/// <summary>The board, boosters, exit/quit/fail popups, the tutorial and help.</summary>
 	static GameObject BoardScene()
 	{
 		GameObject root = Obj("InGame", null);
@@ -45,7 +45,7 @@ public static partial class Scenes
 		return skins;
 	}
 
-	/// <summary>Job 9: the exit buttons, quit board, level-failed page and the out-of-moves/time popups.</summary>
+	/// <summary>The exit buttons, quit board, level-failed page and the out-of-moves/time popups.</summary>
 	static void ExitAndFail(GameObject root)
 	{
 		PopUpNavigator nav = Obj("PopUpNavigator", root, typeof(PopUpNavigator)).GetComponent<PopUpNavigator>();
@@ -66,7 +66,7 @@ public static partial class Scenes
 
 	static readonly string[] BoosterNames = { "loly_pwr", "magic_pwr", "rocketH_pwr", "rocketV_pwr", "chocoplus_pwr", "freeSwitch_pwr", "chocogrid_pwr", "colorchanger_pwr" };
 
-	/// <summary>Job 8: the booster strip (counts, locks, highlights, Plus), its buy box and panel, lock popup and arrows.</summary>
+	/// <summary>The booster strip (counts, locks, highlights, Plus), its buy box and panel, lock popup and arrows.</summary>
 	static void Boosters(GameObject root)
 	{
 		GameObject panel = Obj("BoosterPanel", root, typeof(BoosterPanel), typeof(BoosterStrip), typeof(ExtraPack));
@@ -114,7 +114,7 @@ public static partial class Scenes
 
 	static void Set(object o, string field, object v) { o.GetType().GetField(field).SetValue(o, v); }
 
-	/// <summary>Job 10: the new-user tutorial's messages, arrow, frame and ok button (the game keeps them off on levels without showhelp).</summary>
+	/// <summary>The new-user tutorial's messages, arrow, frame and ok button (the game keeps them off on levels without showhelp).</summary>
 	static void Tutorial(GameObject root)
 	{
 		NewUserHelp help = Obj("NewUserHelp", root, typeof(NewUserHelp)).GetComponent<NewUserHelp>();
@@ -138,7 +138,7 @@ public static partial class Scenes
 		return a;
 	}
 
-	/// <summary>Job 11: the help popup (SettingPageAnim.HelpPage, opened by LS_Help): a Help per HelpOf kind, its pieces and effects, HelpContinue.</summary>
+	/// <summary>The help popup (SettingPageAnim.HelpPage, opened by LS_Help): a Help per HelpOf kind, its pieces and effects, HelpContinue.</summary>
 	static GameObject HelpPopup(GameObject parent)
 	{
 		GameObject popup = Blank("HelpPage", parent);

@@ -1,4 +1,4 @@
-// The level-complete page and the analytics wiring of the board (jobs 12, 20).
+// The level-complete page and the analytics wiring of the board.
 using System;
 using UnityEngine;
 
@@ -6,7 +6,7 @@ public static partial class Scenes
 {
 	static void LevelCompletePages(GameObject root)
 	{
-		// job 20: ParseTest PUTs to the Parse stand-in's REST endpoint when the game pauses
+		// ParseTest PUTs to the Parse stand-in's REST endpoint when the game pauses
 		Obj("ParseTest", root, typeof(ParseTest)).GetComponent<ParseTest>().ParseServerUrl = Parse.ParseServer.Start();
 
 		GameObject lc = Child(root, "LevelCom");

@@ -15,7 +15,7 @@ public static partial class Scenes
 		Child(root, "FB_Invite").GetComponent<FBLoginButton>().LoginText = null;	// the invite-only button has no login text
 	}
 
-	/// <summary>The map, its tiles, the target board, settings and more-games pages (jobs 2, 3, 7).</summary>
+	/// <summary>The map, its tiles, the target board, settings and more-games pages.</summary>
 	static GameObject MapScene()
 	{
 		GameObject root = Obj("Map", null);
@@ -70,7 +70,7 @@ public static partial class Scenes
 		sp.FreeCoinsImg = Blank("FreeCoinsImg", sp.gameObject);
 		sp.AboutPageObj = Page("AboutPage", root, true, "About_Close");
 		sp.AboutPageObj.AddComponent<AboutPage>();
-		sp.HelpPage = HelpPopup(root);	// InGameScene.cs (job 11)
+		sp.HelpPage = HelpPopup(root);	// InGameScene.cs
 
 		// more games: the list page, and the promoted games carousel opened from the rotating icon
 		Button("Moregames", root);

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13-16: Facebook login, friends and lives, requests, shares (the Facebook stand-in answers from the world below;
+// Facebook login, friends and lives, requests, shares (the Facebook stand-in answers from the world below;
 // its own ids, as FBMainMenu keeps friends' pictures by id for the life of the game).
 public class FacebookTests
 {

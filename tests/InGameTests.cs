@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// In game (issue 7): boosters (job 8), exit, quit and fail (job 9), the new-user tutorial (job 10), help animations (job 11).
+// In game: boosters, exit, quit and fail, the new-user tutorial, help animations.
 public class InGameTests
 {
 	static void Level(int level, params object[] prefs)

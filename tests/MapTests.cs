@@ -3,7 +3,7 @@ using Parse;
 using UnityEngine;
 using Xunit;
 
-// The level map (job 2), its settings (job 3), more games and popups (job 7), on the LevelSelection scene reached from Menu.
+// The level map, its settings, more games and popups, on the LevelSelection scene reached from Menu.
 public class MapTests
 {
 	const string Friends = "{\"facebook\":{\"me\":{\"id\":\"1001\",\"first_name\":\"Anna\",\"name\":\"Anna Baker\"},"
