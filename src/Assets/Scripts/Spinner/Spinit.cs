@@ -21,7 +21,7 @@ public class Spinit : MonoBehaviour
 				int totalmoney;
 				
 				public GameObject SpinWheel;
-				int rott;
+				int spinState;
 				public GameObject BetAmount;
 				public GameObject TotalMoney;
 				public GameObject GetNo;
@@ -63,7 +63,7 @@ public class Spinit : MonoBehaviour
 								
 								TotalMoney.GetComponent<TextMesh>().text = totalmoney.ToString();
 								GetNo.GetComponent<TextMesh>().text = "?";
-								rott = 2;
+								spinState = 2;
 				}
 				void OnEnable()
 				{
@@ -81,7 +81,7 @@ public class Spinit : MonoBehaviour
 						if (spincount == 0) {
 							transform.parent.gameObject.SendMessage("NewAcheivement");
 						}
-								if(rott == 2)
+								if(spinState == 2)
 								{
 												if(totalmoney>=betAmount)
 												{
@@ -99,7 +99,7 @@ public class Spinit : MonoBehaviour
 													BetAmount.GetComponent<TextMesh>().text = betAmount.ToString();
 
 													speed =1+  Random.Range(4.0f, 8.0f);
-													rott = 0;
+													spinState = 0;
 												}
 											else
 												{
@@ -117,17 +117,17 @@ public class Spinit : MonoBehaviour
 				int anglemin;
 				int anglemax;
 				float multimoney;
-				int getangle(int rr)
+				int getangle(int part)
 				{
-								angll=360/maxparts * rr;
-								return angll;
+								angle=360/maxparts * part;
+								return angle;
 				}
 				int partnum;
-				int angll;
-				int getangle2(int tt)
+				int angle;
+				int getangle2(int part)
 				{
-								angll=360/maxparts*(tt+1);
-								return angll;
+								angle=360/maxparts*(part+1);
+								return angle;
 				}
 			
 				void changebet()
@@ -169,26 +169,26 @@ public class Spinit : MonoBehaviour
 								}
 								}
 								
-								if (rott == 0)
+								if (spinState == 0)
 								{
 												SpinWheel.transform.Rotate (0, 0, -speed);
 												speed = speed + 0.175f;
 												if (speed >= 14)
 												{
-													rott = 1;
+													spinState = 1;
 												}
 								}
-								if (rott == 1)
+								if (spinState == 1)
 								{
 												SpinWheel.transform.Rotate (0, 0, -speed);
 												speed = speed - 0.0552f;
 								}
-								if (speed <= 0 && rott != 2)
+								if (speed <= 0 && spinState != 2)
 								{
 												print ("kkkkkkkkkkkkkkk");
 
 												speed = 0;
-												rott = 2;
+												spinState = 2;
 												if (spincount <= 1 && betAmount != 0)
 												{
 															betAmount=minbetamt;
