@@ -340,9 +340,9 @@ public class FBMainMenu : MonoBehaviour
 			OnLoggedIn ();
 			if (PlayerPrefs.GetInt ("FBLoginForFirstTime", 0) == 0) {
 				PlayerPrefs.SetInt ("FBLoginForFirstTime", 1);
-				int totalCoins = PlayerPrefs.GetInt ("GAMEKEY4COINS");
+				int totalCoins = PlayerPrefs.GetInt (StoreManager.KEY_COINS);
 				totalCoins += 100;
-				PlayerPrefs.SetInt ("GAMEKEY4COINS", totalCoins);
+				PlayerPrefs.SetInt (StoreManager.KEY_COINS, totalCoins);
 				if (GameObject.Find ("totalcoins")){
 					GameObject.Find ("totalcoins").GetComponent<TextMesh> ().text = totalCoins.ToString ();
 				}
@@ -1313,11 +1313,10 @@ public class FBMainMenu : MonoBehaviour
 	static bool checkAuthentication ()
 	{
 		
-		System.Net.WebClient nn = new System.Net.WebClient ();
-		bool success = false;
+		System.Net.WebClient client = new System.Net.WebClient ();
 
 		try {
-			Stream st = nn.OpenRead ("http://www.google.com");
+			client.OpenRead ("http://www.google.com");
 			return true;
 		} catch (System.Exception ex) {
 			return false;

@@ -17,7 +17,7 @@ public class InAppPurchaseManager : MonoBehaviour {
     void Start () {
 
         string[] tempArray = { "1", "2", "3" };
-        PlayerPrefsX.SetStringArray("pricesArrayKey", tempArray);
+        PlayerPrefsX.SetStringArray(pricesArrayKey, tempArray);
 
         // Replace the bit below with your Base64-encoded public key
 		string base64EncodedPublicKey = "your public key from the Android developer portal here";
